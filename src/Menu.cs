@@ -309,6 +309,21 @@ public class Menu : MonoBehaviour
                 farre.text = "" + far.value * 100;
             }
         }
+        // Once a language is set, a press starts a 0.2 s countdown in frame time. Further presses
+        // are ignored until it runs out. These come before the first choice below, so the press
+        // that first sets a language does not also start the switch.
+        if (CnInputManager.GetButtonDown("Rus") && PlayerPrefs.GetInt("Lan:") != 0 && changing == false)
+        {
+            changings = 0.2f;
+            chang = 1;
+            changing = true;
+        }
+        if (CnInputManager.GetButtonDown("Eng") && PlayerPrefs.GetInt("Lan:") != 0 && changing == false)
+        {
+            changings = 0.2f;
+            chang = 2;
+            changing = true;
+        }
         // With no language chosen yet, the first Rus or Eng press applies at once.
         if (CnInputManager.GetButtonDown("Rus") && PlayerPrefs.GetInt("Lan:") == 0)
         {
@@ -325,20 +340,6 @@ public class Menu : MonoBehaviour
             PlayerPrefs.SetInt("Lan:", 2);
         }
 
-        // Once a language is set, a press starts a 0.2 s countdown in frame time. Further presses
-        // are ignored until it runs out.
-        if (CnInputManager.GetButtonDown("Rus") && PlayerPrefs.GetInt("Lan:") != 0 && changing == false)
-        {
-            changings = 0.2f;
-            chang = 1;
-            changing = true;
-        }
-        if (CnInputManager.GetButtonDown("Eng") && PlayerPrefs.GetInt("Lan:") != 0 && changing == false)
-        {
-            changings = 0.2f;
-            chang = 2;
-            changing = true;
-        }
         if (changing == true)
         {
             changings -= Time.deltaTime;

@@ -1,0 +1,63 @@
+// The start: plays the game's scenes in the stand-in host as a player would, and prints what the
+// scripts did.
+using System;
+using System.IO;
+using System.Linq;
+using Example.Scenes;
+using UnityEngine;
+
+namespace Example
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            string prefs = Path.Combine(Path.GetTempPath(), "game-example-playerprefs.txt");
+            File.Delete(prefs);
+            Start(prefs);
+
+            Console.WriteLine("== Main menu (fresh install) ==");
+            Press("Nastroyki");
+            Console.WriteLine("Nastroyki: settings page shown = " + Shown("Grafen"));
+            Press("High");
+            Console.WriteLine("High preset: Grafika:=" + PlayerPrefs.GetInt("Grafika:") + " Dist:=" + PlayerPrefs.GetFloat("Dist:") +
+                              " Valueres:=" + PlayerPrefs.GetFloat("Valueres:") + " quality=" + QualitySettings.currentLevel);
+            Press("Rus");
+            EngineHost.Seconds(0.5f);
+            Console.WriteLine("Rus: Lan:=" + PlayerPrefs.GetInt("Lan:") + " title=\"" + EngineHost.Get("Title").GetComponent<UnityEngine.UI.Text>().text + "\"");
+            Press("Viytiizigri");
+            Console.WriteLine("Viytiizigri: quit requested = " + Application.QuitRequested);
+            Report();
+
+            Console.WriteLine("== Restart ==");
+            Start(prefs);
+            Console.WriteLine("Read back: Grafika:=" + PlayerPrefs.GetInt("Grafika:") + " Lan:=" + PlayerPrefs.GetInt("Lan:") +
+                              " Valuevol:=" + PlayerPrefs.GetFloat("Valuevol:") + " quality=" + QualitySettings.currentLevel);
+            Report();
+        }
+
+        /// <summary>A start of the program: the scenes registered, the menu loaded.</summary>
+        public static void Start(string prefsPath)
+        {
+            EngineHost.Reset(prefsPath);
+            Screen.SetSize(1920, 1080);
+            EngineHost.RegisterScene(MenuScene.Index, "Menu", MenuScene.Build);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(MenuScene.Index);
+            EngineHost.Frames(2);
+        }
+
+        static void Press(string button)
+        {
+            Input.Tap(button);
+            EngineHost.Frames(2);
+        }
+
+        static bool Shown(string name) => EngineHost.Get(name).activeInHierarchy;
+
+        static void Report()
+        {
+            Console.WriteLine("errors logged: " + EngineHost.Errors.Count);
+            foreach (var e in EngineHost.Errors.Take(5)) Console.WriteLine("  " + e);
+        }
+    }
+}
