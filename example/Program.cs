@@ -42,6 +42,7 @@ namespace Example
             EngineHost.Reset(prefsPath);
             Screen.SetSize(1920, 1080);
             EngineHost.RegisterScene(MenuScene.Index, "Menu", MenuScene.Build);
+            EngineHost.RegisterScene(GameScene.Index, "Game", GameScene.Build);
             UnityEngine.SceneManagement.SceneManager.LoadScene(MenuScene.Index);
             EngineHost.Frames(2);
         }
