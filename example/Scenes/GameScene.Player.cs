@@ -20,7 +20,25 @@ namespace Example.Scenes
             var capsule = Player.AddComponent<CapsuleCollider>();
             capsule.enabled = false;
             Player.AddComponent<NavMeshObstacle>();
-            Player.AddComponent<Animator>();
+            // The controller asset: the states the scripts check, the transitions their triggers
+            // take, and the blend trees' root motion (walk 1.5 m/s, run and crouch scaled).
+            PlayerController = new RuntimeAnimatorController(
+                new AnimationClip("Idle", 2, true), new AnimationClip("Run", 1, true), new AnimationClip("Crouch", 1, true),
+                new AnimationClip("Fall", 1, true), new AnimationClip("jump", 0.8f), new AnimationClip("RunSlide_ToRight_1", 0.8f))
+                .Transition(null, "Run", true, "Run").Transition("Run", "Idle", true, "Idle").Transition("Run", "RunToIdle", true, "Idle")
+                .Transition(null, "Crouch", true, "Crouch").Transition("Crouch", "Idle", true, "Idle")
+                .Transition(null, "Crouchs", true, "RunSlide_ToRight_1").Transition(null, "JumpIdle", true, "jump").Transition(null, "JumpWalk", true, "jump")
+                .Transition(null, "Fall", true, "Fall").Transition("Fall", "Fall", false, "Idle");
+            PlayerController.rootMotion = a =>
+            {
+                var state = a.GetCurrentAnimatorStateInfo(0);
+                float speed = state.IsName("Run") ? 5f : state.IsName("Crouch") ? 0.8f : 1.5f;
+                float rise = state.IsName("jump") && state.normalizedTime < 0.4f ? 4f : 0f;
+                return new Vector3(a.GetFloat("Direction") * speed, rise, a.GetFloat("Speed") * speed);
+            };
+            var animator = Player.AddComponent<Animator>();
+            animator.runtimeAnimatorController = PlayerController;
+            animator.Play("Idle", 0);
             Player.AddComponent<AudioSource>();
             Player.AddComponent<FootIK>();
             var gg = Player.AddComponent<gg_anim>();

@@ -11,6 +11,8 @@ namespace Example.Scenes
         /// <summary>The scene's player, ground and HUD canvas, set while the scene is built.</summary>
         public static GameObject Player, Ground;
         public static Transform Hud;
+        /// <summary>The player's animator controller: the parts add the transitions their jobs use.</summary>
+        public static RuntimeAnimatorController PlayerController;
 
         public static void Build()
         {
@@ -21,6 +23,8 @@ namespace Example.Scenes
             floor.center = new Vector3(0, -0.5f, 0);
             Hud = Obj("Canvass").transform;
             BuildPlayer();
+            Climbing();
+            Water();
             Sky();
             Intro();
             PauseAndSound();
@@ -33,6 +37,8 @@ namespace Example.Scenes
         }
 
         static partial void BuildPlayer();
+        static partial void Climbing();
+        static partial void Water();
         static partial void Sky();
         static partial void Intro();
         static partial void PauseAndSound();

@@ -31,6 +31,19 @@ namespace UnityEngine
         /// <summary>The host's side: a controller whose states play the clips of the same names.</summary>
         public RuntimeAnimatorController(params AnimationClip[] clips) { this.clips = clips ?? new AnimationClip[0]; }
         public AnimationClip[] animationClips => (AnimationClip[])clips.Clone();
+        /// <summary>The host's side: the root motion of the controller's blend trees, as a local
+        /// velocity in m/s for the animator's current parameters and states.</summary>
+        public Func<Animator, Vector3> rootMotion;
+        internal readonly List<(string from, string parameter, bool value, string to, int layer)> transitions =
+            new List<(string, string, bool, string, int)>();
+        /// <summary>The host's side: a transition of the controller's state machine, taken when the
+        /// layer is in state `from` (null: any state) and the bool or trigger parameter has the value;
+        /// a trigger is used up by it.</summary>
+        public RuntimeAnimatorController Transition(string from, string parameter, bool value, string to, int layer = 0)
+        {
+            transitions.Add((from, parameter, value, to, layer));
+            return this;
+        }
         internal AnimationClip Clip(string state) => clips.FirstOrDefault(c => c != null && c.name == state);
     }
 
@@ -70,8 +83,9 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         /// <summary>As in Unity, a trigger is a bool that stays set until a transition or ResetTrigger uses it.</summary>
-        public void SetTrigger(string name) => bools[name] = true;
+        public void SetTrigger(string name) { bools[name] = true; triggers.Add(name); }
         public void ResetTrigger(string name) => bools[name] = false;
+        readonly HashSet<string> triggers = new HashSet<string>();
         public void SetFloat(string name, float value) => floats[name] = value;
         /// <summary>Moves the value toward the target, damped over dampTime.</summary>
         public void SetFloat(string name, float value, float dampTime, float deltaTime)
@@ -108,14 +122,35 @@ namespace UnityEngine
         float Length(string state) { var c = Clip(state); return c != null && c.length > 0 ? c.length : 1f; }
         Layer LayerAt(int index) => layers.TryGetValue(index, out var l) ? l : layers[index] = new Layer();
 
+        float fallSpeed;
+
+        /// <summary>Advances the states, then applies root motion (with gravity while airborne) through
+        /// the object's CharacterController when it has an enabled one, as Unity does.</summary>
         void EngineUpdate()
         {
+            foreach (var t in runtimeAnimatorController?.transitions ?? Enumerable.Empty<(string from, string parameter, bool value, string to, int layer)>())
+            {
+                var l = LayerAt(t.layer);
+                if (t.from != null && l.state != t.from || GetBool(t.parameter) != t.value || l.state == t.to) continue;
+                Play(t.to, t.layer);
+                if (triggers.Contains(t.parameter)) bools[t.parameter] = false;
+            }
             foreach (var l in layers.Values)
             {
                 if (l.state == null) continue;
                 l.time += Time.deltaTime;
                 if (OneShot(l.state) && l.time >= Length(l.state)) { l.state = l.previous; l.previous = null; l.time = 0; }
             }
+            if (!applyRootMotion || Time.deltaTime <= 0) return;
+            Vector3 delta = runtimeAnimatorController?.rootMotion == null ? Vector3.zero
+                : transform.rotation * runtimeAnimatorController.rootMotion(this) * Time.deltaTime;
+            var cc = GetComponent<CharacterController>();
+            if (cc != null && cc.enabled)
+            {
+                fallSpeed = cc.isGrounded ? 0f : fallSpeed + Physics.gravity.y * Time.deltaTime;
+                cc.Move(delta + Vector3.up * fallSpeed * Time.deltaTime);
+            }
+            else transform.position += delta;
         }
 
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { var g = Goal(goal); g.pos = goalPosition; ik[goal] = g; }
