@@ -30,6 +30,29 @@ namespace Tests
 
         protected static T Get<T>(string name) => EngineHost.Get(name).GetComponent<T>();
 
+        /// <summary>New game from the menu, as a player would; returns the player once the game scene runs.</summary>
+        protected static gg_anim EnterGame()
+        {
+            Input.Tap("NovIgra");
+            Assert.True(EngineHost.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == GameScene.Index, 300));
+            EngineHost.Frames(5);
+            return Get<gg_anim>("GGs");
+        }
+
+        /// <summary>Brings a tagged trigger (a weapon, a hazard) onto the object, as a blow would.</summary>
+        protected static GameObject Strike(string tag, GameObject target)
+        {
+            var blow = new GameObject(tag);
+            blow.tag = tag;
+            blow.AddComponent<BoxCollider>().isTrigger = true;
+            blow.AddComponent<Rigidbody>().isKinematic = true;
+            blow.transform.position = target.transform.position + Vector3.up;
+            EngineHost.Frames(2);
+            UnityEngine.Object.Destroy(blow);
+            EngineHost.Frames(1);
+            return blow;
+        }
+
         public void Dispose()
         {
             Assert.Empty(EngineHost.Errors);

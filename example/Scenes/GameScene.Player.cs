@@ -14,6 +14,7 @@ namespace Example.Scenes
         {
             Player = Obj("GGs");
             Player.tag = "Player";
+            Player.layer = 8;
             Player.transform.position = new Vector3(0, 0.1f, 0);
             var cc = Player.AddComponent<CharacterController>();
             cc.height = 1.7f; cc.radius = 0.3f; cc.center = new Vector3(0, 1.1f, 0);
@@ -21,7 +22,8 @@ namespace Example.Scenes
             capsule.enabled = false;
             Player.AddComponent<NavMeshObstacle>();
             // The controller asset: the states the scripts check, the transitions their triggers
-            // take, and the blend trees' root motion (walk 1.5 m/s, run and crouch scaled).
+            // take, and the blend tree's root motion: the body walks forward (1.5 m/s, run and crouch
+            // scaled) at the strength of the Speed and Direction blend, as it is turned to face the way.
             PlayerController = new RuntimeAnimatorController(
                 new AnimationClip("Idle", 2, true), new AnimationClip("Run", 1, true), new AnimationClip("Crouch", 1, true),
                 new AnimationClip("Fall", 1, true), new AnimationClip("jump", 0.8f), new AnimationClip("RunSlide_ToRight_1", 0.8f))
@@ -33,8 +35,9 @@ namespace Example.Scenes
             {
                 var state = a.GetCurrentAnimatorStateInfo(0);
                 float speed = state.IsName("Run") ? 5f : state.IsName("Crouch") ? 0.8f : 1.5f;
+                float blend = Mathf.Min(1f, new Vector2(a.GetFloat("Direction"), a.GetFloat("Speed")).magnitude);
                 float rise = state.IsName("jump") && state.normalizedTime < 0.4f ? 4f : 0f;
-                return new Vector3(a.GetFloat("Direction") * speed, rise, a.GetFloat("Speed") * speed);
+                return new Vector3(0, rise, blend * speed);
             };
             var animator = Player.AddComponent<Animator>();
             animator.runtimeAnimatorController = PlayerController;
@@ -56,6 +59,8 @@ namespace Example.Scenes
             // for the crouch mark.
             string[] children = { "Hips", "LeftFoot", "RightFoot", "LeftHand", "RightHand", "Splash", "Head", "Spine", "Sword", "Torch", "CrouchMark" };
             foreach (var name in children) Obj(name, Player.transform, name != "Splash" && name != "CrouchMark");
+            Feet<LeftFoot>(1);
+            Feet<RightFoot>(2);
             gg.Hips = Player.transform.GetChild(0);
             gg.Hips.localPosition = new Vector3(0, 1, 0);
 
@@ -68,7 +73,96 @@ namespace Example.Scenes
             gg.cms = Objs("cm", 2, Hud);
             gg.states = Objs("state", 2, Hud);
             gg.colMove = gg.col = null;
+            gg.Loading = Loader("MenuLoading", 0);
+            Add<resp>("RespButton", Hud).Loading = Loader("RespLoading", 1);
+            gg.knopkarest = Obj("knopkarest", Hud, false);
             Link(gg, Hud);
+            Combat(gg, rig);
+            Add<Level>("LevelLabel", Hud).tex = gg.Levels;
+
+            // Cameras that follow the player: the map's from above, a chase camera, and the name
+            // plate that turns to the main camera.
+            var map = Add<gg_cam>("MapCamera");
+            map.player = Player;
+            map.transform.position = new Vector3(0, 30, -5);
+            Add<SmoothFollow>("ChaseCamera").target = Player.transform;
+            var plate = Add<LookAt>("NamePlate", Player.transform);
+            plate.target = plate.transform;
+
+            // A wooden bridge ahead of the start, for the footsteps by ground tag.
+            var bridge = Obj("Bridge");
+            bridge.tag = "Wood";
+            bridge.transform.position = new Vector3(0, -0.25f, 10);
+            bridge.AddComponent<BoxCollider>().size = new Vector3(3, 0.6f, 4);
+        }
+
+        /// <summary>What the fights need: the lock-on, the skeleton hitbox that takes blows while the
+        /// controller is off, a ragdoll limb, and two training dummies on the enemy layer.</summary>
+        static void Combat(gg_anim gg, GameObject rig)
+        {
+            var lockOn = Add<TargetSystem>("TargetSystem");
+            lockOn.player = Player.transform;
+            lockOn.Players = Player;
+            lockOn.cam = rig.transform;
+            gg.targetsyst = lockOn.gameObject;
+
+            gg.kost = Obj("Kost", Player.transform, false);
+            gg.kost.tag = "Player";
+            Body<BoxCollider>(gg.kost).size = new Vector3(0.5f, 1.7f, 0.5f);
+            gg.kost.AddComponent<Dopdatch>().player = Player;
+
+            var limb = Player.transform.GetChild(7).gameObject;
+            Body<CapsuleCollider>(limb);
+            var ragdoll = limb.AddComponent<Ragdollian>();
+            ragdoll.vr = Player;
+            ragdoll.player = ragdoll.caps = true;
+            Add<Destroy>("RagdollCleaner").player = gg.RagdollPris = Obj("RagdollPris", null, false);
+
+            for (int i = 0; i < 2; i++)
+            {
+                var dummy = Obj("Dummy" + i);
+                dummy.layer = 9;
+                dummy.transform.position = new Vector3(3 + 3 * i, 0, 3);
+                dummy.AddComponent<BoxCollider>().size = new Vector3(0.5f, 2, 0.5f);
+            }
+        }
+
+        static T Body<T>(GameObject part) where T : Collider
+        {
+            var collider = part.AddComponent<T>();
+            collider.isTrigger = true;
+            part.AddComponent<Rigidbody>().isKinematic = true;
+            return collider;
+        }
+
+        /// <summary>A loading screen that loads the scene of that index when shown.</summary>
+        static GameObject Loader(string name, int scene)
+        {
+            var loading = Obj(name, Hud, false);
+            var loader = loading.AddComponent<SceneLoading>();
+            loader.Scene = scene;
+            loader.Loading = Add<Image>("Bar", loading.transform);
+            loader.Loading2 = Add<Image>("Bar2", loading.transform);
+            loader.Percents = Add<Text>("Percents", loading.transform);
+            return loading;
+        }
+
+        /// <summary>A foot of the player: a small trigger with a kinematic body, its step sounds and source.</summary>
+        static void Feet<T>(int child) where T : MonoBehaviour
+        {
+            var foot = Player.transform.GetChild(child).gameObject;
+            foot.transform.localPosition = new Vector3(child == 1 ? -0.1f : 0.1f, 0.1f, 0);
+            var sphere = foot.AddComponent<SphereCollider>();
+            sphere.radius = 0.1f;
+            sphere.isTrigger = true;
+            foot.AddComponent<Rigidbody>().isKinematic = true;
+            var source = foot.AddComponent<AudioSource>();
+            var script = foot.AddComponent<T>();
+            var f = typeof(T);
+            f.GetField("audio").SetValue(script, Clips(f.Name + "Step", 10));
+            f.GetField("source").SetValue(script, source);
+            f.GetField("isplayer").SetValue(script, true);
+            f.GetField("rab").SetValue(script, true);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Example.Scenes
         public static void Build()
         {
             Ground = Obj("Ground");
-            Ground.tag = "Ground";
+            Ground.tag = "Grass";
             var floor = Ground.AddComponent<BoxCollider>();
             floor.size = new Vector3(400, 1, 400);
             floor.center = new Vector3(0, -0.5f, 0);

@@ -31,9 +31,14 @@ namespace UnityEngine
         /// <summary>The host's side: a controller whose states play the clips of the same names.</summary>
         public RuntimeAnimatorController(params AnimationClip[] clips) { this.clips = clips ?? new AnimationClip[0]; }
         public AnimationClip[] animationClips => (AnimationClip[])clips.Clone();
+        /// <summary>The host's side: one more clip, for a state of that name.</summary>
+        public RuntimeAnimatorController AddClip(AnimationClip clip) { clips = clips.Append(clip).ToArray(); return this; }
         /// <summary>The host's side: the root motion of the controller's blend trees, as a local
         /// velocity in m/s for the animator's current parameters and states.</summary>
         public Func<Animator, Vector3> rootMotion;
+        /// <summary>The host's side: the gravity weight of the current states' clips (Animator.gravityWeight):
+        /// 0 where the clips keep the root's height (baked into the pose, as a swim), 1 if unset.</summary>
+        public Func<Animator, float> gravityWeight;
         internal readonly List<(string from, string parameter, bool value, string to, int layer)> transitions =
             new List<(string, string, bool, string, int)>();
         /// <summary>The host's side: a transition of the controller's state machine, taken when the
@@ -79,6 +84,7 @@ namespace UnityEngine
 
         public bool applyRootMotion = true;
         public RuntimeAnimatorController runtimeAnimatorController;
+        public float gravityWeight => runtimeAnimatorController?.gravityWeight?.Invoke(this) ?? 1f;
 
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
@@ -124,7 +130,7 @@ namespace UnityEngine
 
         float fallSpeed;
 
-        /// <summary>Advances the states, then applies root motion (with gravity while airborne) through
+        /// <summary>Advances the states, then applies root motion (with gravity by its weight while airborne) through
         /// the object's CharacterController when it has an enabled one, as Unity does.</summary>
         void EngineUpdate()
         {
@@ -147,7 +153,8 @@ namespace UnityEngine
             var cc = GetComponent<CharacterController>();
             if (cc != null && cc.enabled)
             {
-                fallSpeed = cc.isGrounded ? 0f : fallSpeed + Physics.gravity.y * Time.deltaTime;
+                float weight = gravityWeight;
+                fallSpeed = cc.isGrounded || weight <= 0 ? 0f : fallSpeed + Physics.gravity.y * weight * Time.deltaTime;
                 cc.Move(delta + Vector3.up * fallSpeed * Time.deltaTime);
             }
             else transform.position += delta;
