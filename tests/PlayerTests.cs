@@ -112,6 +112,25 @@ namespace Tests
         }
 
         [Fact]
+        public void PanelsOpenAndCloseAndQuitvmLeavesForTheMenu()
+        {
+            var gg = EnterGame();
+            Input.Tap("Quests");
+            EngineHost.Frames(2);
+            Assert.True(gg.menu2.activeSelf);
+            Input.Tap("Quests");
+            EngineHost.Frames(2);
+            Assert.False(gg.menu2.activeSelf);
+            Input.Tap("Hiding");
+            EngineHost.Frames(2);
+            Assert.True(gg.states[1].activeSelf);
+            Assert.False(gg.states[0].activeSelf);
+
+            Input.Tap("Quitvm");
+            Assert.True(EngineHost.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == MenuScene.Index, 100));
+        }
+
+        [Fact]
         public void BlowsKillThePlayerAndRespawnBringsItBack()
         {
             var gg = EnterGame();

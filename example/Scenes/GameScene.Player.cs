@@ -76,6 +76,10 @@ namespace Example.Scenes
             gg.Loading = Loader("MenuLoading", 0);
             Add<resp>("RespButton", Hud).Loading = Loader("RespLoading", 1);
             gg.knopkarest = Obj("knopkarest", Hud, false);
+            gg.menu = Obj("menu", Hud, false);
+            gg.menu2 = Obj("menu2", Hud, false);
+            gg.menucancel = Add<Image>("menucancel", Hud).gameObject;
+            gg.menucancel2 = Add<Image>("menucancel2", Hud).gameObject;
             Link(gg, Hud);
             Combat(gg, rig);
             Add<Level>("LevelLabel", Hud).tex = gg.Levels;
