@@ -1294,8 +1294,8 @@ public partial class gg_anim : MonoBehaviour
         {
             Loading.SetActive(true);
         }
-        // Save slot one. It writes each field under its own key and then flushes to disk. Rotation
-        // is written as raw quaternion x, y and z, not as angles.
+        // Save slot one. It writes each field under its own key and then flushes to disk. The
+        // player's rotation is written as Euler angles, which the load applies through Rotate.
         if (CnInputManager.GetButtonDown("Saves"))
         {
             PlayerPrefs.SetInt("Start2:", PlayerPrefs.GetInt("Start:"));
@@ -1314,9 +1314,9 @@ public partial class gg_anim : MonoBehaviour
             PlayerPrefs.SetFloat("PositionX:", mytransform.position.x);
             PlayerPrefs.SetFloat("PositionY:", mytransform.position.y);
             PlayerPrefs.SetFloat("PositionZ:", mytransform.position.z);
-            PlayerPrefs.SetFloat("RotationX:", mytransform.rotation.x);
-            PlayerPrefs.SetFloat("RotationY:", mytransform.rotation.y);
-            PlayerPrefs.SetFloat("RotationZ:", mytransform.rotation.z);
+            PlayerPrefs.SetFloat("RotationX:", mytransform.eulerAngles.x);
+            PlayerPrefs.SetFloat("RotationY:", mytransform.eulerAngles.y);
+            PlayerPrefs.SetFloat("RotationZ:", mytransform.eulerAngles.z);
             PlayerPrefs.SetFloat("PositionXkam:", kamera.transform.position.x);
             PlayerPrefs.SetFloat("PositionYkam:", kamera.transform.position.y);
             PlayerPrefs.SetFloat("PositionZkam:", kamera.transform.position.z);
@@ -1365,8 +1365,8 @@ public partial class gg_anim : MonoBehaviour
             }
             kolvopod.text = "" + HPpod;
             mytransform.position = new Vector3(PlayerPrefs.GetFloat("PositionX:"), PlayerPrefs.GetFloat("PositionY:"), PlayerPrefs.GetFloat("PositionZ:"));
-            // The saved quaternion parts are applied through Rotate, which reads them as Euler
-            // degrees and adds them to the current rotation.
+            // The saved Euler angles are applied through Rotate, on top of the scene's starting
+            // rotation.
             mytransform.Rotate(PlayerPrefs.GetFloat("RotationX:"), PlayerPrefs.GetFloat("RotationY:"), PlayerPrefs.GetFloat("RotationZ:"));
             kamera.transform.position = new Vector3(PlayerPrefs.GetFloat("PositionXkam:"), PlayerPrefs.GetFloat("PositionYkam:"), PlayerPrefs.GetFloat("PositionZkam:"));
             kamera.transform.Rotate(PlayerPrefs.GetFloat("RotationXkam:"), PlayerPrefs.GetFloat("RotationYkam:"), PlayerPrefs.GetFloat("RotationZkam:"));
@@ -1392,9 +1392,9 @@ public partial class gg_anim : MonoBehaviour
             PlayerPrefs.SetFloat("PositionX1:", mytransform.position.x);
             PlayerPrefs.SetFloat("PositionY1:", mytransform.position.y);
             PlayerPrefs.SetFloat("PositionZ1:", mytransform.position.z);
-            PlayerPrefs.SetFloat("RotationX1:", mytransform.rotation.x);
-            PlayerPrefs.SetFloat("RotationY1:", mytransform.rotation.y);
-            PlayerPrefs.SetFloat("RotationZ1:", mytransform.rotation.z);
+            PlayerPrefs.SetFloat("RotationX1:", mytransform.eulerAngles.x);
+            PlayerPrefs.SetFloat("RotationY1:", mytransform.eulerAngles.y);
+            PlayerPrefs.SetFloat("RotationZ1:", mytransform.eulerAngles.z);
             PlayerPrefs.SetFloat("PositionXkam1:", kamera.transform.position.x);
             PlayerPrefs.SetFloat("PositionYkam1:", kamera.transform.position.y);
             PlayerPrefs.SetFloat("PositionZkam1:", kamera.transform.position.z);

@@ -74,6 +74,7 @@ namespace Example.Scenes
             buttons.tog = menu.colours;
             Obj("Button", buttons.transform);
             Obj("GrassPreview", canvas).AddComponent<GrassOff>();
+            Add<UnityEngine.EventSystems.EventSystem>("Event");
         }
     }
 }
