@@ -98,8 +98,8 @@ public class SkinnedMeshCombiners : MonoBehaviour {
 						newUVs[j].x = Mathf.Lerp(uvRects[texId].xMin, uvRects[texId].xMax, oldUVs[j].x);
 						newUVs[j].y = Mathf.Lerp(uvRects[texId].yMin, uvRects[texId].yMax, oldUVs[j].y);
 						// Moves to the next rect after the running vertex total. With meshes of
-						// 100 and 50 vertices, the switch happens at j = 100.
-						if (j >= vertOffsets[texId] + vertOffset) {
+						// 100 and 50 vertices, the switch happens after j = 99, so vertex 100 takes the second rect.
+						if (j + 1 >= vertOffsets[texId] + vertOffset) {
 							vertOffset += vertOffsets[texId];
 							texId++;
 						}

@@ -30,13 +30,16 @@ namespace Tests
 
         protected static T Get<T>(string name) => EngineHost.Get(name).GetComponent<T>();
 
-        /// <summary>New game from the menu, as a player would; returns the player once the game scene runs.</summary>
+        /// <summary>New game from the menu, as a player would; returns the player once the intro has
+        /// given the control back.</summary>
         protected static gg_anim EnterGame()
         {
             Input.Tap("NovIgra");
             Assert.True(EngineHost.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == GameScene.Index, 300));
+            var gg = Get<gg_anim>("GGs");
+            Assert.True(EngineHost.Until(() => gg.enabled && PlayerPrefs.GetInt("Start:") == 1, 1000));
             EngineHost.Frames(5);
-            return Get<gg_anim>("GGs");
+            return gg;
         }
 
         /// <summary>Brings a tagged trigger (a weapon, a hazard) onto the object, as a blow would.</summary>

@@ -15,6 +15,7 @@ namespace Example.Scenes
             Player = Obj("GGs");
             Player.tag = "Player";
             Player.layer = 8;
+            Player.AddComponent<player>().players = true;
             Player.transform.position = new Vector3(0, 0.1f, 0);
             var cc = Player.AddComponent<CharacterController>();
             cc.height = 1.7f; cc.radius = 0.3f; cc.center = new Vector3(0, 1.1f, 0);

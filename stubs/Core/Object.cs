@@ -236,7 +236,13 @@ namespace UnityEngine
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition = Vector3.zero;
-        public Quaternion localRotation = Quaternion.identity;
+        Quaternion localRot = Quaternion.identity;
+        /// <summary>Kept normalized; a zero quaternion counts as no rotation.</summary>
+        public Quaternion localRotation
+        {
+            get => localRot;
+            set { float d = Quaternion.Dot(value, value); localRot = d < 1e-12f ? Quaternion.identity : value.normalized; }
+        }
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
@@ -438,7 +444,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsInitOnly && !f.IsLiteral) yield return f;
         }
-        static readonly HashSet<string> Structural = new HashSet<string> { "go", "parentT", "localPosition", "localRotation", "localScale", "enabledFlag" };
+        static readonly HashSet<string> Structural = new HashSet<string> { "go", "parentT", "localPosition", "localRot", "localScale", "enabledFlag" };
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
             if (src is Behaviour b) ((Behaviour)dst).enabledFlag = b.enabledFlag;

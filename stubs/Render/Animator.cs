@@ -177,9 +177,9 @@ namespace UnityEngine
         public Transform GetBoneTransform(HumanBodyBones humanBoneId)
         {
             string n = humanBoneId.ToString();
-            var found = GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t != transform && (t.name == n || t.name.EndsWith(":" + n)));
-            if (found != null) return found;
             if (bones.TryGetValue(humanBoneId, out var b) && b) return b;
+            var found = GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t != transform && (t.name == n || t.name.EndsWith(":" + n)));
+            if (found != null) return bones[humanBoneId] = found;
             var bone = new GameObject(n, false).transform;
             bone.parentT = transform;
             bone.localPosition = new Vector3(0, BoneHeight(humanBoneId), 0);
