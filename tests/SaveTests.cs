@@ -1,0 +1,66 @@
+using Example.Scenes;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Job 3: Saves and Savesd keep two worlds apart; 1s and 2s in the menu bring each back,
+    /// after a restart of the program.</summary>
+    public class SaveTests : Play
+    {
+        static void ToMenu()
+        {
+            Press("Quitvm");
+            Assert.True(EngineHost.Until(() => SceneManager.GetActiveScene().buildIndex == MenuScene.Index, 200));
+        }
+
+        static gg_anim Load(string slot)
+        {
+            Press(slot);
+            Assert.True(EngineHost.Until(() => SceneManager.GetActiveScene().buildIndex == GameScene.Index, 300));
+            EngineHost.Frames(5);
+            return Get<gg_anim>("GGs");
+        }
+
+        [Fact]
+        public void EachSlotBringsBackItsOwnWorld()
+        {
+            var gg = EnterGame();
+            var sky = Get<Changehoursofday>("Sun");
+            gg.transform.position = new Vector3(4, 0, 6);
+            gg.transform.rotation = Quaternion.Euler(0, 90, 0);
+            gg.HP = 0.6f;
+            gg.Exp = 40;
+            EngineHost.Seconds(1);
+            float hour1 = sky.h, time1 = sky.currentTime;
+            Press("Saves");
+
+            gg.transform.position = new Vector3(-3, 0, 2);
+            gg.HP = 0.3f;
+            EngineHost.Seconds(3);
+            float time2 = sky.currentTime;
+            Press("Savesd");
+            ToMenu();
+            Restart();
+
+            gg = Load("1s");
+            sky = Get<Changehoursofday>("Sun");
+            Assert.Equal(new Vector3(4, 0, 6), new Vector3(gg.transform.position.x, 0, gg.transform.position.z));
+            Assert.Equal(90f, gg.transform.eulerAngles.y, 1);
+            Assert.Equal(0.6f, gg.HP, 3);
+            Assert.Equal(40, gg.Exp);
+            Assert.InRange(sky.h - hour1, 0f, 0.01f);
+            Assert.InRange(sky.currentTime - time1, 0f, 0.01f);
+            Assert.True(gg.enabled, "a loaded game skips the intro");
+            EngineHost.Seconds(2);
+            ToMenu();
+            Restart();
+
+            gg = Load("2s");
+            Assert.Equal(-3f, gg.transform.position.x, 2);
+            Assert.Equal(0.3f, gg.HP, 3);
+            Assert.InRange(Get<Changehoursofday>("Sun").currentTime - time2, 0f, 0.01f);
+        }
+    }
+}
