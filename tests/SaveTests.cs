@@ -7,7 +7,7 @@ namespace Tests
 {
     /// <summary>Job 3: Saves and Savesd keep two worlds apart; 1s and 2s in the menu bring each back,
     /// after a restart of the program.</summary>
-    public class SaveTests : Play
+    public class SaveTests : InGame
     {
         static void ToMenu()
         {
@@ -23,19 +23,33 @@ namespace Tests
             return Get<gg_anim>("GGs");
         }
 
+        static void Take(gg_anim gg, Vector3 place)
+        {
+            GoTo(gg, place);
+            Press("Podbor");
+            EngineHost.Seconds(1.5f);
+        }
+
         [Fact]
         public void EachSlotBringsBackItsOwnWorld()
         {
-            var gg = EnterGame();
+            var gg = Begin();
             var sky = Get<Changehoursofday>("Sun");
+            Take(gg, GameScene.ItemsAt + new Vector3(-1.2f, 0, 0));
+            GoTo(gg, GameScene.QuestsAt + new Vector3(1, 0, 0));
+            Press("Podbor");
+            GUI.Click("Я найду твой меч.");
+            EngineHost.Frames(2);
+            GUI.Click("Хорошо.");
+            EngineHost.Frames(2);
             gg.transform.position = new Vector3(4, 0, 6);
             gg.transform.rotation = Quaternion.Euler(0, 90, 0);
             gg.HP = 0.6f;
-            gg.Exp = 40;
             EngineHost.Seconds(1);
             float hour1 = sky.h, time1 = sky.currentTime;
             Press("Saves");
 
+            Take(gg, GameScene.ItemsAt + new Vector3(-8.7f, 0, 0));
             gg.transform.position = new Vector3(-3, 0, 2);
             gg.HP = 0.3f;
             EngineHost.Seconds(3);
@@ -49,10 +63,13 @@ namespace Tests
             Assert.Equal(new Vector3(4, 0, 6), new Vector3(gg.transform.position.x, 0, gg.transform.position.z));
             Assert.Equal(90f, gg.transform.eulerAngles.y, 1);
             Assert.Equal(0.6f, gg.HP, 3);
-            Assert.Equal(40, gg.Exp);
+            Assert.Equal(10, gg.Exp);
             Assert.InRange(sky.h - hour1, 0f, 0.01f);
             Assert.InRange(sky.currentTime - time1, 0f, 0.01f);
             Assert.True(gg.enabled, "a loaded game skips the intro");
+            Assert.False(EngineHost.Get("SwordModel").activeSelf);
+            Assert.True(EngineHost.Get("HerbLeaves").activeSelf);
+            Assert.Equal(1, PlayerPrefs.GetInt(GameScene.ForesterQuest));
             EngineHost.Seconds(2);
             ToMenu();
             Restart();
@@ -61,6 +78,8 @@ namespace Tests
             Assert.Equal(-3f, gg.transform.position.x, 2);
             Assert.Equal(0.3f, gg.HP, 3);
             Assert.InRange(Get<Changehoursofday>("Sun").currentTime - time2, 0f, 0.01f);
+            Assert.False(EngineHost.Get("HerbLeaves").activeSelf);
+            Assert.Equal(1, PlayerPrefs.GetInt(GameScene.ForesterQuest));
         }
     }
 }
