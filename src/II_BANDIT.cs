@@ -874,11 +874,12 @@ public class II_BANDIT: MonoBehaviour {
                     animator.SetTrigger("Run");
                 }
             }
-            // A knight sighting makes the knight the target and sets vragi to 1. zan2 marks a
-            // knight engagement, and zan1 marks a player engagement.
+            // A knight sighting makes the knight the target and sets vragi to 1, once Penie has
+            // copied the knight from the eye. zan2 marks a knight engagement, and zan1 marks a
+            // player engagement.
             if (cub3.gons == 1 && knight != null && dist >= 1 && vvod == false && pregradas == false && vragi == -1 && knight.GetComponent<II_RICAR>().mertv1 == 0 || cub3.gons == 1 && dist >= 1 && vvod == false && pregradas == false && vragi == 1 || cub6.gons == 1 && dist >= 1 && vvod == false && pregradas == false && vragi == -1 || cub6.gons == 1 && dist >= 1 && vvod == false && pregradas == false && vragi == 1 && knight.GetComponent<II_RICAR>().mertv1 == 0)
             {
-                if (knight.GetComponent<II_RICAR>().mertv1 == 0)
+                if (knight != null && knight.GetComponent<II_RICAR>().mertv1 == 0)
                 {
                     nav.enabled = true;
                     speed = 0.4f;

@@ -10,10 +10,9 @@ public class Stoyat : MonoBehaviour {
 
 	void Update () {
 		for (int i = 0; i < ssd.Count; i++) {
-			// This keeps an entry only if it is active, is this object's parent, and is named
-			// "arrow(Clone)". Trigger entries are never arrow clones, so they are dropped on the
-			// next Update.
-			if (!ssd [i].activeInHierarchy || ssd [i].gameObject != transform.parent || ssd [i].name != "arrow(Clone)") {
+			// An entry is dropped when it is inactive, is this object's parent (the ridden horse
+			// itself, on layer 13) or is an arrow; obstacles stay.
+			if (!ssd [i].activeInHierarchy || ssd [i].gameObject == transform.parent || ssd [i].name == "arrow(Clone)") {
 				// Removing inside a forward loop shifts later items down, so the item right after
 				// a removed one is skipped until the next frame.
 				ssd.Remove (ssd [i]);
