@@ -514,11 +514,10 @@ public class Horse : MonoBehaviour
                     PlayerPrefs.SetFloat("PositionXl:" + nomer, horse.transform.position.x);
                     PlayerPrefs.SetFloat("PositionYl:" + nomer, horse.transform.position.y);
                     PlayerPrefs.SetFloat("PositionZl:" + nomer, horse.transform.position.z);
-                    // Rotation is stored as the x, y and z components of the quaternion, not as
-                    // Euler angles. The w component is not stored.
-                    PlayerPrefs.SetFloat("RotationXl:" + nomer, horse.transform.rotation.x);
-                    PlayerPrefs.SetFloat("RotationYl:" + nomer, horse.transform.rotation.y);
-                    PlayerPrefs.SetFloat("RotationZl:" + nomer, horse.transform.rotation.z);
+                    // Rotation is stored as Euler angles, which the load sets back.
+                    PlayerPrefs.SetFloat("RotationXl:" + nomer, horse.transform.eulerAngles.x);
+                    PlayerPrefs.SetFloat("RotationYl:" + nomer, horse.transform.eulerAngles.y);
+                    PlayerPrefs.SetFloat("RotationZl:" + nomer, horse.transform.eulerAngles.z);
                     PlayerPrefs.SetFloat("HPhu:" + nomer, HP);
                     PlayerPrefs.Save();
 
@@ -530,9 +529,8 @@ public class Horse : MonoBehaviour
                     uskor = PlayerPrefs.GetInt("Uskorl:" + nomer);
                     HP = PlayerPrefs.GetFloat("HPhu:" + nomer);
                     horse.transform.position = new Vector3(PlayerPrefs.GetFloat("PositionXl:" + nomer), PlayerPrefs.GetFloat("PositionYl:" + nomer), PlayerPrefs.GetFloat("PositionZl:" + nomer));
-                    // Transform.Rotate turns relative to the current rotation; it does not set the
-                    // rotation.
-                    horse.transform.Rotate(PlayerPrefs.GetFloat("RotationXl:" + nomer), PlayerPrefs.GetFloat("RotationYl:" + nomer), PlayerPrefs.GetFloat("RotationZl:" + nomer));
+                    // The saved angles are set, not added, so every side's script can apply them.
+                    horse.transform.eulerAngles = new Vector3(PlayerPrefs.GetFloat("RotationXl:" + nomer), PlayerPrefs.GetFloat("RotationYl:" + nomer), PlayerPrefs.GetFloat("RotationZl:" + nomer));
                     if (uskor == 1)
                     {
                         player.GetComponent<Animator>().SetBool("Gallop", true);
@@ -577,9 +575,9 @@ public class Horse : MonoBehaviour
                     PlayerPrefs.SetFloat("PositionXl1:" + nomer, horse.transform.position.x);
                     PlayerPrefs.SetFloat("PositionYl1:" + nomer, horse.transform.position.y);
                     PlayerPrefs.SetFloat("PositionZl1:" + nomer, horse.transform.position.z);
-                    PlayerPrefs.SetFloat("RotationXl1:" + nomer, horse.transform.rotation.x);
-                    PlayerPrefs.SetFloat("RotationYl1:" + nomer, horse.transform.rotation.y);
-                    PlayerPrefs.SetFloat("RotationZl1:" + nomer, horse.transform.rotation.z);
+                    PlayerPrefs.SetFloat("RotationXl1:" + nomer, horse.transform.eulerAngles.x);
+                    PlayerPrefs.SetFloat("RotationYl1:" + nomer, horse.transform.eulerAngles.y);
+                    PlayerPrefs.SetFloat("RotationZl1:" + nomer, horse.transform.eulerAngles.z);
                     PlayerPrefs.SetFloat("HPhus:" + nomer, HP);
                     PlayerPrefs.Save();
 
@@ -591,7 +589,7 @@ public class Horse : MonoBehaviour
                     uskor = PlayerPrefs.GetInt("Uskorl1:" + nomer);
                     HP = PlayerPrefs.GetFloat("HPhus:" + nomer);
                     horse.transform.position = new Vector3(PlayerPrefs.GetFloat("PositionXl1:" + nomer), PlayerPrefs.GetFloat("PositionYl1:" + nomer), PlayerPrefs.GetFloat("PositionZl1:" + nomer));
-                    horse.transform.Rotate(PlayerPrefs.GetFloat("RotationXl1:" + nomer), PlayerPrefs.GetFloat("RotationYl1:" + nomer), PlayerPrefs.GetFloat("RotationZl1:" + nomer));
+                    horse.transform.eulerAngles = new Vector3(PlayerPrefs.GetFloat("RotationXl1:" + nomer), PlayerPrefs.GetFloat("RotationYl1:" + nomer), PlayerPrefs.GetFloat("RotationZl1:" + nomer));
 
                     // Only slot two restores the jump flag. A stored value other than 0 or 1
                     // leaves prig as it was.

@@ -46,7 +46,7 @@ public class Luchnik : MonoBehaviour
             ob.GetComponent<II_LUCHNIK>().Vinos = PlayerPrefs.GetFloat("Vinosr" + ob.GetComponent<II_LUCHNIK>().id);
             ob.GetComponent<II_LUCHNIK>().HP = PlayerPrefs.GetFloat("HPr" + ob.GetComponent<II_LUCHNIK>().id);
             ob.transform.position = new Vector3(PlayerPrefs.GetFloat("PositionXr" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("PositionYr" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("PositionZr" + ob.GetComponent<II_LUCHNIK>().id));
-            ob.transform.Rotate(PlayerPrefs.GetFloat("RotationXr" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("RotationYr" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("RotationZr" + ob.GetComponent<II_LUCHNIK>().id));
+            ob.transform.eulerAngles = new Vector3(PlayerPrefs.GetFloat("RotationXr" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("RotationYr" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("RotationZr" + ob.GetComponent<II_LUCHNIK>().id));
             // The archer is fully restored before being hidden, so its stored values stay on the
             // object.
             if (ob.GetComponent<II_LUCHNIK>().mertv == ob.GetComponent<II_LUCHNIK>().id)
@@ -77,7 +77,7 @@ public class Luchnik : MonoBehaviour
             ob.GetComponent<II_LUCHNIK>().Vinos = PlayerPrefs.GetFloat("Vinosg" + ob.GetComponent<II_LUCHNIK>().id);
             ob.GetComponent<II_LUCHNIK>().HP = PlayerPrefs.GetFloat("HPg" + ob.GetComponent<II_LUCHNIK>().id);
             ob.transform.position = new Vector3(PlayerPrefs.GetFloat("PositionXg" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("PositionYg" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("PositionZg" + ob.GetComponent<II_LUCHNIK>().id));
-            ob.transform.Rotate(PlayerPrefs.GetFloat("RotationXg" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("RotationYg" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("RotationZg" + ob.GetComponent<II_LUCHNIK>().id));
+            ob.transform.eulerAngles = new Vector3(PlayerPrefs.GetFloat("RotationXg" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("RotationYg" + ob.GetComponent<II_LUCHNIK>().id), PlayerPrefs.GetFloat("RotationZg" + ob.GetComponent<II_LUCHNIK>().id));
             if (ob.GetComponent<II_LUCHNIK>().mertv == ob.GetComponent<II_LUCHNIK>().id)
             {
                 ob.SetActive(false);
@@ -117,9 +117,9 @@ public class Luchnik : MonoBehaviour
                 PlayerPrefs.SetFloat("PositionXr" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.position.x);
                 PlayerPrefs.SetFloat("PositionYr" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.position.y);
                 PlayerPrefs.SetFloat("PositionZr" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.position.z);
-                PlayerPrefs.SetFloat("RotationXr" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.x);
-                PlayerPrefs.SetFloat("RotationYr" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.y);
-                PlayerPrefs.SetFloat("RotationZr" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.z);
+                PlayerPrefs.SetFloat("RotationXr" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.eulerAngles.x);
+                PlayerPrefs.SetFloat("RotationYr" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.eulerAngles.y);
+                PlayerPrefs.SetFloat("RotationZr" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.eulerAngles.z);
             }
             else
             {
@@ -158,9 +158,9 @@ public class Luchnik : MonoBehaviour
                 PlayerPrefs.SetFloat("PositionXg" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.position.x);
                 PlayerPrefs.SetFloat("PositionYg" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.position.y);
                 PlayerPrefs.SetFloat("PositionZg" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.position.z);
-                PlayerPrefs.SetFloat("RotationXg" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.x);
-                PlayerPrefs.SetFloat("RotationYg" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.y);
-                PlayerPrefs.SetFloat("RotationZg" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.rotation.z);
+                PlayerPrefs.SetFloat("RotationXg" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.eulerAngles.x);
+                PlayerPrefs.SetFloat("RotationYg" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.eulerAngles.y);
+                PlayerPrefs.SetFloat("RotationZg" + ob.GetComponent<II_LUCHNIK>().id, ob.transform.eulerAngles.z);
             }
             else
             {

@@ -35,6 +35,15 @@ namespace Tests
         {
             var gg = Begin();
             var sky = Get<Changehoursofday>("Sun");
+            var horse = EngineHost.Get("Horse");
+            Take(gg, GameScene.ItemsAt + new Vector3(-8.7f, 0, 0));
+            gg.transform.position = new Vector3(-3, 0, 2);
+            gg.HP = 0.3f;
+            EngineHost.Seconds(1);
+            float time2 = sky.currentTime;
+            Vector3 horse2 = horse.transform.position;
+            Press("Savesd");
+
             Take(gg, GameScene.ItemsAt + new Vector3(-1.2f, 0, 0));
             GoTo(gg, GameScene.QuestsAt + new Vector3(1, 0, 0));
             Press("Podbor");
@@ -42,19 +51,25 @@ namespace Tests
             EngineHost.Frames(2);
             GUI.Click("Хорошо.");
             EngineHost.Frames(2);
+            var bandit = Get<II_BANDIT>("Bandit");
+            bandit.HP = 0.04f;
+            Strike("Supud", bandit.gameObject);
+            Assert.Equal(bandit.id, bandit.mertv);
+            var knight = Get<II_RICAR>("Knight");
+            Strike("ud", knight.gameObject);
+            float knightHp = knight.HP;
+            Assert.True(knightHp < 1);
+            horse.transform.position += new Vector3(2, 0, 1);
+            horse.transform.rotation = Quaternion.Euler(0, 45, 0);
+            EngineHost.Get("Archer").transform.rotation = Quaternion.Euler(0, 30, 0);
             gg.transform.position = new Vector3(4, 0, 6);
             gg.transform.rotation = Quaternion.Euler(0, 90, 0);
             gg.HP = 0.6f;
-            EngineHost.Seconds(1);
-            float hour1 = sky.h, time1 = sky.currentTime;
-            Press("Saves");
-
-            Take(gg, GameScene.ItemsAt + new Vector3(-8.7f, 0, 0));
-            gg.transform.position = new Vector3(-3, 0, 2);
-            gg.HP = 0.3f;
             EngineHost.Seconds(3);
-            float time2 = sky.currentTime;
-            Press("Savesd");
+            float hour1 = sky.h, time1 = sky.currentTime;
+            int exp1 = gg.Exp;
+            Vector3 horse1 = horse.transform.position;
+            Press("Saves");
             ToMenu();
             Restart();
 
@@ -63,13 +78,18 @@ namespace Tests
             Assert.Equal(new Vector3(4, 0, 6), new Vector3(gg.transform.position.x, 0, gg.transform.position.z));
             Assert.Equal(90f, gg.transform.eulerAngles.y, 1);
             Assert.Equal(0.6f, gg.HP, 3);
-            Assert.Equal(10, gg.Exp);
+            Assert.Equal(exp1, gg.Exp);
             Assert.InRange(sky.h - hour1, 0f, 0.01f);
             Assert.InRange(sky.currentTime - time1, 0f, 0.01f);
             Assert.True(gg.enabled, "a loaded game skips the intro");
             Assert.False(EngineHost.Get("SwordModel").activeSelf);
-            Assert.True(EngineHost.Get("HerbLeaves").activeSelf);
+            Assert.False(EngineHost.Get("HerbLeaves").activeSelf);
             Assert.Equal(1, PlayerPrefs.GetInt(GameScene.ForesterQuest));
+            Assert.False(EngineHost.Get("Bandit").activeSelf);
+            Assert.Equal(knightHp, Get<II_RICAR>("Knight").HP, 3);
+            Assert.Equal(horse1.x, EngineHost.Get("Horse").transform.position.x, 1);
+            Assert.Equal(45f, EngineHost.Get("Horse").transform.eulerAngles.y, 1);
+            Assert.Equal(30f, EngineHost.Get("Archer").transform.eulerAngles.y, 1);
             EngineHost.Seconds(2);
             ToMenu();
             Restart();
@@ -79,7 +99,11 @@ namespace Tests
             Assert.Equal(0.3f, gg.HP, 3);
             Assert.InRange(Get<Changehoursofday>("Sun").currentTime - time2, 0f, 0.01f);
             Assert.False(EngineHost.Get("HerbLeaves").activeSelf);
-            Assert.Equal(1, PlayerPrefs.GetInt(GameScene.ForesterQuest));
+            Assert.True(EngineHost.Get("SwordModel").activeSelf);
+            Assert.Equal(0, PlayerPrefs.GetInt(GameScene.ForesterQuest));
+            Assert.True(EngineHost.Get("Bandit").activeSelf);
+            Assert.Equal(1f, Get<II_RICAR>("Knight").HP, 3);
+            Assert.Equal(horse2.x, EngineHost.Get("Horse").transform.position.x, 1);
         }
     }
 }
