@@ -176,6 +176,7 @@ namespace Tests
             var arrow = archer.Arrovv.Single(a => a.activeSelf);
             Assert.True(EngineHost.Until(() => arrow.tag == "Leviy", 50));
             Assert.True(arrow.GetComponent<Rigidbody>().isKinematic);
+            Assert.Equal(gg.transform, arrow.transform.parent.parent);
             Assert.Equal(0.95f, gg.HP, 3);
         }
 

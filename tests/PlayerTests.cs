@@ -144,7 +144,7 @@ namespace Tests
             Strike("SwordRic", gg.gameObject);
             Assert.Equal(0.73f, gg.HP, 3);
             gg.HP = 0.03f;
-            Strike("Arrow", gg.gameObject);
+            Strike("ToporBandita", gg.gameObject);
             Assert.True(gg.mertv);
             Assert.False(gg.animator.enabled);
             Assert.True(gg.knopkarest.activeSelf);

@@ -102,7 +102,8 @@ namespace Example.Scenes
         }
 
         /// <summary>What the fights need: the lock-on, the skeleton hitbox that takes blows while the
-        /// controller is off, a ragdoll limb, and two training dummies on the enemy layer.</summary>
+        /// controller is off, a ragdoll limb that arrows stick in, and two training dummies on the
+        /// enemy layer.</summary>
         static void Combat(gg_anim gg, GameObject rig)
         {
             var lockOn = Add<TargetSystem>("TargetSystem");
@@ -121,6 +122,7 @@ namespace Example.Scenes
             var ragdoll = limb.AddComponent<Ragdollian>();
             ragdoll.vr = Player;
             ragdoll.player = ragdoll.caps = true;
+            limb.AddComponent<Hitbox>().player = Player;
             Add<Destroy>("RagdollCleaner").player = gg.RagdollPris = Obj("RagdollPris", null, false);
 
             for (int i = 0; i < 2; i++)
