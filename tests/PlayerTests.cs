@@ -63,8 +63,15 @@ namespace Tests
             EngineHost.Seconds(2);
             Assert.Equal(1f, gg.HP);
 
+            var feet = gg.GetComponent<FootIK>();
+            Assert.True(feet.enabled);
+            Assert.Equal(1f, gg.animator.GetIKPositionWeight(AvatarIKGoal.LeftFoot));
+            Assert.Equal(0.1f, gg.animator.GetIKPosition(AvatarIKGoal.LeftFoot).y, 2);
+
             gg.transform.position = new Vector3(0, 20, 0);
-            EngineHost.Seconds(3);
+            EngineHost.Seconds(1);
+            Assert.False(feet.enabled);
+            EngineHost.Seconds(2);
             Assert.InRange(gg.HP, 0.1f, 0.9f);
             Assert.Equal(gg.HP, gg.UIHP.fillAmount, 3);
         }

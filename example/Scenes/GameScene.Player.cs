@@ -154,10 +154,12 @@ namespace Example.Scenes
             return loading;
         }
 
-        /// <summary>A foot of the player: a small trigger with a kinematic body, its step sounds and source.</summary>
+        /// <summary>A foot of the player: a small trigger with a kinematic body (on Ignore Raycast, so
+        /// the ground rays pass it), its step sounds and source.</summary>
         static void Feet<T>(int child) where T : MonoBehaviour
         {
             var foot = Player.transform.GetChild(child).gameObject;
+            foot.layer = 2;
             foot.transform.localPosition = new Vector3(child == 1 ? -0.1f : 0.1f, 0.1f, 0);
             var sphere = foot.AddComponent<SphereCollider>();
             sphere.radius = 0.1f;
