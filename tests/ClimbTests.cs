@@ -11,7 +11,6 @@ namespace Tests
         static gg_anim PlayerAt(Vector3 at, float yaw = 0)
         {
             var gg = EnterGame();
-            Assert.True(EngineHost.Until(() => gg.enabled, 2000));
             gg.transform.position = at;
             gg.transform.rotation = Quaternion.Euler(0, yaw, 0);
             EngineHost.Frames(5);

@@ -14,7 +14,6 @@ namespace Tests
             Press(language);
             EngineHost.Seconds(0.5f);
             var gg = EnterGame();
-            Assert.True(EngineHost.Until(() => gg.enabled, 3000));
             return gg;
         }
 

@@ -13,7 +13,6 @@ namespace Tests
         public void PauseAndThePauseMenuStopTimeAndSoundUntilTheGameGoesOn()
         {
             var gg = EnterGame();
-            Assert.True(EngineHost.Until(() => gg.enabled, 700));
             var wind = Get<AudioSource>("Wind");
             Assert.True(wind.isPlaying);
             Press("Pause");

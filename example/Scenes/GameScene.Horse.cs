@@ -13,9 +13,6 @@ namespace Example.Scenes
         static partial void HorseAndRider()
         {
             var gg = Player.GetComponent<gg_anim>();
-            // The horse takes as rider only a "Player" collider whose player says so: the body does,
-            // the skeleton hitbox (also tagged "Player") does not.
-            if (gg.kost && !gg.kost.GetComponent<player>()) gg.kost.AddComponent<player>();
             // The rider's layer (2): mounting leads to the walking blend tree, Gallop to the other,
             // getting off or thrown back to rest; the riding trees carry no root motion of their own.
             PlayerController.Transition(null, "Geton", true, "Blend Tree", 2).Transition(null, "Getons", true, "Blend Tree", 2)

@@ -114,6 +114,9 @@ namespace Example.Scenes
 
             gg.kost = Obj("Kost", Player.transform, false);
             gg.kost.tag = "Player";
+            // The horse takes as rider only a "Player" collider whose player says so: the body does,
+            // this hitbox (also tagged "Player") does not.
+            gg.kost.AddComponent<player>();
             Body<BoxCollider>(gg.kost).size = new Vector3(0.5f, 1.7f, 0.5f);
             gg.kost.AddComponent<Dopdatch>().player = Player;
 
