@@ -1,3 +1,4 @@
+using System.Linq;
 using Example.Scenes;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -29,6 +30,7 @@ namespace Tests
     public class ItemTests : InGame
     {
         static readonly Vector3 BySword = GameScene.ItemsAt + new Vector3(-1.2f, 0, 0);
+        static readonly Vector3 ByTorch = GameScene.ItemsAt + new Vector3(-1.2f, 0, -8);
 
         static void PickUp(gg_anim gg, Vector3 place)
         {
@@ -73,9 +75,15 @@ namespace Tests
         {
             var gg = Begin();
             PickUp(gg, BySword);
+            PickUp(gg, ByTorch);
             Press("Portfel");
             EngineHost.Seconds(0.2f);
-            EngineHost.Get("Slot0").transform.GetChild(0).GetComponent<Opredpredm>().Cnopka();
+            EngineHost.Get("Slot1").transform.GetChild(0).GetComponent<Button>().onClick.Invoke();
+            Press("Udal");
+            Assert.NotNull(EngineHost.Get("Torch(Clone)"));
+            Assert.Null(EngineHost.Get("Sword(Clone)"));
+            Assert.Equal("SwordPickup", gg.list.Single().name);
+            EngineHost.Get("Slot0").transform.GetChild(0).GetComponent<Button>().onClick.Invoke();
             Press("Udal");
             Assert.Empty(gg.list);
             Assert.Equal(0, EngineHost.Get("Slot0").transform.childCount);
@@ -85,7 +93,7 @@ namespace Tests
             Press("Portfel");
             EngineHost.Seconds(0.3f);
             PickUp(gg, dropped.transform.position + new Vector3(-1.2f, 0, 0));
-            Assert.Single(gg.list);
+            Assert.Equal(2, gg.list.Count);
             Assert.False(dropped.transform.GetChild(0).GetComponent<MeshRenderer>().enabled);
         }
 
@@ -111,7 +119,7 @@ namespace Tests
             Press("Torch");
             EngineHost.Seconds(2);
             Assert.False(gg.torch.activeSelf);
-            PickUp(gg, GameScene.ItemsAt + new Vector3(-1.2f, 0, -8));
+            PickUp(gg, ByTorch);
             Assert.Equal(1, gg.fakel);
             Press("Torch");
             EngineHost.Seconds(2);

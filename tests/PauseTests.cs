@@ -15,6 +15,7 @@ namespace Tests
             var gg = EnterGame();
             var wind = Get<AudioSource>("Wind");
             Assert.True(wind.isPlaying);
+            int plays = wind.Played.Count;
             Press("Pause");
             Assert.Equal(0f, Time.timeScale);
             Assert.False(wind.isPlaying);
@@ -24,6 +25,7 @@ namespace Tests
             Press("Pause");
             Assert.Equal(1f, Time.timeScale);
             Assert.True(wind.isPlaying);
+            Assert.Equal(plays, wind.Played.Count);
 
             Press("Menu1");
             Assert.True(gg.menu.activeSelf);

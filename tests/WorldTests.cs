@@ -160,6 +160,11 @@ namespace Tests
             Get<GetLocalRotation>("WheelBlur").get = true;
             EngineHost.Frame();
             Assert.Equal(Quaternion.Euler(0, 90, 0).ToString(), log.output);
+            Get<GetLocalRotation>("WheelBlur").get = false;
+            log.gameObject.SetActive(false);
+            wheel.GetComponent<GetRotation>().get = true;
+            EngineHost.Frame();
+            Assert.Equal(Quaternion.Euler(0, 90, 0).ToString(), log.output);
 
             var marker = EngineHost.Get("PlayerMarker").transform;
             Assert.True(Vector3.Distance(new Vector3(gg.transform.position.x, 30, gg.transform.position.z), marker.position) < 0.1f);
@@ -176,16 +181,17 @@ namespace Tests
         {
             EnterGame();
             var factory = new MaterialFactory();
-            Material bloom = factory.Get("Hidden/Post FX/Bloom");
-            Assert.Same(bloom, factory.Get("Hidden/Post FX/Bloom"));
-            Assert.Equal("PostFX - Bloom", bloom.name);
-            Assert.Equal("Hidden/Post FX/Bloom", bloom.shader.name);
-            Material fog = factory.Get("Hidden/Post FX/Fog");
-            Assert.NotSame(bloom, fog);
+            Assert.Throws<System.ArgumentException>(() => factory.Get("Hidden/Post FX/Bloom"));
+            Material blur = factory.Get("Hidden/MotionBlurWheel");
+            Assert.Same(blur, factory.Get("Hidden/MotionBlurWheel"));
+            Assert.Equal("PostFX - MotionBlurWheel", blur.name);
+            Assert.Equal("Hidden/MotionBlurWheel", blur.shader.name);
+            Material sky = factory.Get("Skybox/Blended");
+            Assert.NotSame(blur, sky);
             factory.Dispose();
             EngineHost.Frame();
-            Assert.True(bloom == null && fog == null);
-            Assert.NotSame(bloom, factory.Get("Hidden/Post FX/Bloom"));
+            Assert.True(blur == null && sky == null);
+            Assert.NotSame(blur, factory.Get("Hidden/MotionBlurWheel"));
         }
     }
 }

@@ -47,7 +47,9 @@ namespace Example.Scenes
             gg.iconka = Add<Image>("ItemIcon", prefabs).gameObject;
             gg.iconka.AddComponent<CanvasGroup>();
             gg.iconka.AddComponent<Drag>();
-            gg.iconka.AddComponent<Opredpredm>();
+            // Its button's saved click selects the icon's item for Udal.
+            var pick = gg.iconka.AddComponent<Opredpredm>();
+            gg.iconka.AddComponent<Button>().onClick.AddPersistentListener(pick.Cnopka);
             Resources.Register("Items/Sword", Item("Sword", prefabs, 1, gg.mechi));
             Resources.Register("Items/Torch", Item("Torch", prefabs, 2, gg.torch));
 
@@ -87,7 +89,7 @@ namespace Example.Scenes
             trigger.size = new Vector3(2.5f, 1, 2.5f);
             var p = pickup.AddComponent<podobr_mech>();
             p.Model = model;
-            p.icon = Obj(name + "Marker", root.transform);
+            p.icon = Obj(name + "ItemMarker", root.transform);
             p.objec = inHand;
             p.nomerobj = nomerobj;
             p.mech = nomerobj == 1;

@@ -63,7 +63,12 @@ namespace UnityEngine
             Building = true;
             try { build(); }
             finally { if (outer) Building = false; }
-            if (outer) foreach (var go in Objects.Skip(from).ToArray()) if (go && go.activeInHierarchy) Activate(go, false);
+            if (!outer) return;
+            var built = Objects.Skip(from).ToArray();
+            var set = new HashSet<GameObject>(built);
+            // Activate goes down into the children: each built tree is activated once, from its top.
+            foreach (var go in built)
+                if (go && go.activeInHierarchy && (go.transform.parent == null || !set.Contains(go.transform.parent.gameObject))) Activate(go, false);
         }
 
         /// <summary>Plays frames.</summary>

@@ -463,6 +463,7 @@ namespace UnityEngine
         static object Remap(object v, Dictionary<Object, Object> map)
         {
             if (v is Object o) return o != null && map.TryGetValue(o, out var m) ? m : v;
+            if (v is Events.UnityEventBase e) return e.Copy(x => Remap(x, map));
             if (v is Array a && !a.GetType().GetElementType().IsValueType)
             {
                 var na = (Array)a.Clone();

@@ -15,8 +15,9 @@ namespace UnityEngine
             new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
     }
 
-    /// <summary>Plays for the clip's length in real time (a looping clip until stopped); PlayOneShot
-    /// plays beside it. isPlaying is true while anything plays and the source is not paused.</summary>
+    /// <summary>Plays for the clip's length in real time (a looping clip until stopped); Play on a
+    /// paused source resumes it. PlayOneShot plays beside it. isPlaying is true while anything plays
+    /// and the source is not paused.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -34,7 +35,9 @@ namespace UnityEngine
         public void Play()
         {
             if (!CanPlay()) return;
+            bool resume = main.paused && main.playing;
             main.paused = false;
+            if (resume) return;
             main.position = 0f;
             main.playing = clip != null;
             if (main.playing) Played.Add(clip);

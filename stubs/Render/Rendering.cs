@@ -270,10 +270,13 @@ namespace UnityEngine
         static readonly List<string> names = new List<string>();
         Shader() { }
 
-        /// <summary>Every name finds a shader (there are no shader assets): the same one per name.</summary>
+        /// <summary>The shaders the build holds: those the project's scripts and scenes ask for.</summary>
+        static readonly HashSet<string> built = new HashSet<string> { "Standard", "Diffuse", "Skybox/Blended", "LowPolyWater/Standard", "Hidden/MotionBlurWheel" };
+
+        /// <summary>A shader the build holds is found (the same one per name); any other name gives null.</summary>
         public static Shader Find(string name)
         {
-            if (name == null) return null;
+            if (name == null || !built.Contains(name)) return null;
             if (!shaders.TryGetValue(name, out var s) || !s) shaders[name] = s = new Shader { name = name };
             return s;
         }

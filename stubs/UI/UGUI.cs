@@ -49,8 +49,8 @@ namespace UnityEngine.UI
     public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        /// <summary>Runtime listeners are not copied by Instantiate, as in Unity.</summary>
-        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
+        /// <summary>Instantiate copies the persistent listeners, not the runtime ones, as in Unity.</summary>
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 
     public class Toggle : Selectable
