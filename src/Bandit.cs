@@ -37,7 +37,7 @@ ob.GetComponent<II_BANDIT>().HP=PlayerPrefs.GetFloat("HP"+ob.GetComponent<II_BAN
 ob.GetComponent<II_BANDIT>().Vinos=PlayerPrefs.GetFloat("Vinos"+ob.GetComponent<II_BANDIT>().id);
      // The agent is off here so it cannot hold the enemy at its old spot while it is moved.
      ob.transform.position=new Vector3(PlayerPrefs.GetFloat("PositionX"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("PositionY"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("PositionZ"+ob.GetComponent<II_BANDIT>().id));
-     ob.transform.Rotate(PlayerPrefs.GetFloat("RotationX"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("RotationY"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("RotationZ"+ob.GetComponent<II_BANDIT>().id));
+     ob.transform.eulerAngles=new Vector3(PlayerPrefs.GetFloat("RotationX"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("RotationY"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("RotationZ"+ob.GetComponent<II_BANDIT>().id));
 
 // mertv equal to id marks the enemy dead, so it is hidden. The agent is still re-enabled below.
 if (ob.GetComponent<II_BANDIT>().mertv==ob.GetComponent<II_BANDIT>().id)
@@ -68,7 +68,7 @@ ob.GetComponent<II_BANDIT>().mertv=PlayerPrefs.GetInt("Mertvd"+ob.GetComponent<I
 	ob.GetComponent<II_BANDIT>().Vinos=PlayerPrefs.GetFloat("Vinosd"+ob.GetComponent<II_BANDIT>().id);
 	ob.GetComponent<II_BANDIT>().HP=PlayerPrefs.GetFloat("HPd"+ob.GetComponent<II_BANDIT>().id);
 	ob.transform.position=new Vector3(PlayerPrefs.GetFloat("PositionXd"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("PositionYd"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("PositionZd"+ob.GetComponent<II_BANDIT>().id));
-	ob.transform.Rotate(PlayerPrefs.GetFloat("RotationXd"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("RotationYd"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("RotationZd"+ob.GetComponent<II_BANDIT>().id));
+	ob.transform.eulerAngles=new Vector3(PlayerPrefs.GetFloat("RotationXd"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("RotationYd"+ob.GetComponent<II_BANDIT>().id),PlayerPrefs.GetFloat("RotationZd"+ob.GetComponent<II_BANDIT>().id));
 
 if (ob.GetComponent<II_BANDIT>().mertv==ob.GetComponent<II_BANDIT>().id)
 	{
@@ -100,9 +100,9 @@ PlayerPrefs.SetFloat("Vinos"+ob.GetComponent<II_BANDIT>().id,ob.GetComponent<II_
 PlayerPrefs.SetFloat("PositionX"+ob.GetComponent<II_BANDIT>().id,ob.transform.position.x);
 PlayerPrefs.SetFloat("PositionY"+ob.GetComponent<II_BANDIT>().id,ob.transform.position.y);
 PlayerPrefs.SetFloat("PositionZ"+ob.GetComponent<II_BANDIT>().id,ob.transform.position.z);
-PlayerPrefs.SetFloat("RotationX"+ob.GetComponent<II_BANDIT>().id,ob.transform.rotation.x);
-PlayerPrefs.SetFloat("RotationY"+ob.GetComponent<II_BANDIT>().id,ob.transform.rotation.y);
-PlayerPrefs.SetFloat("RotationZ"+ob.GetComponent<II_BANDIT>().id,ob.transform.rotation.z);
+PlayerPrefs.SetFloat("RotationX"+ob.GetComponent<II_BANDIT>().id,ob.transform.eulerAngles.x);
+PlayerPrefs.SetFloat("RotationY"+ob.GetComponent<II_BANDIT>().id,ob.transform.eulerAngles.y);
+PlayerPrefs.SetFloat("RotationZ"+ob.GetComponent<II_BANDIT>().id,ob.transform.eulerAngles.z);
 }
 else
 {
@@ -134,9 +134,9 @@ PlayerPrefs.SetFloat("Vinosd"+ob.GetComponent<II_BANDIT>().id,vinos);
 PlayerPrefs.SetFloat("PositionXd"+ob.GetComponent<II_BANDIT>().id,ob.transform.position.x);
 PlayerPrefs.SetFloat("PositionYd"+ob.GetComponent<II_BANDIT>().id,ob.transform.position.y);
 PlayerPrefs.SetFloat("PositionZd"+ob.GetComponent<II_BANDIT>().id,ob.transform.position.z);
-PlayerPrefs.SetFloat("RotationXd"+ob.GetComponent<II_BANDIT>().id,ob.transform.rotation.x);
-PlayerPrefs.SetFloat("RotationYd"+ob.GetComponent<II_BANDIT>().id,ob.transform.rotation.y);
-PlayerPrefs.SetFloat("RotationZd"+ob.GetComponent<II_BANDIT>().id,ob.transform.rotation.z);
+PlayerPrefs.SetFloat("RotationXd"+ob.GetComponent<II_BANDIT>().id,ob.transform.eulerAngles.x);
+PlayerPrefs.SetFloat("RotationYd"+ob.GetComponent<II_BANDIT>().id,ob.transform.eulerAngles.y);
+PlayerPrefs.SetFloat("RotationZd"+ob.GetComponent<II_BANDIT>().id,ob.transform.eulerAngles.z);
 }
 else
 {

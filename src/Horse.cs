@@ -34,7 +34,7 @@ public class Horse : MonoBehaviour
     public GameObject player;
     public GameObject icon;
     /// <summary>
-    /// While mojk is true, this Horse's Update does nothing. The code sets it on the Horse on dr
+    /// While mojk is true, this Horse's Update only saves. The code sets it on the Horse on dr
     /// during mounting.
     /// </summary>
     public bool mojk;
@@ -115,9 +115,52 @@ public class Horse : MonoBehaviour
     void Update()
     {
        
+        // Each side saves its own keys whatever mojk is, because each side loads them.
+        if (CnControls.CnInputManager.GetButtonDown("Saves"))
+        {
+            if (player != null)
+            {
+                // Keys carry nomer, so several horses can keep separate entries in the
+                // same PlayerPrefs.
+                PlayerPrefs.SetInt("Zalez:" + nomer, zalez);
+                PlayerPrefs.SetInt("Uskorl:" + nomer, uskor);
+
+            }
+            PlayerPrefs.SetFloat("PositionXl:" + nomer, horse.transform.position.x);
+            PlayerPrefs.SetFloat("PositionYl:" + nomer, horse.transform.position.y);
+            PlayerPrefs.SetFloat("PositionZl:" + nomer, horse.transform.position.z);
+            // Rotation is stored as Euler angles, which the load sets back.
+            PlayerPrefs.SetFloat("RotationXl:" + nomer, horse.transform.eulerAngles.x);
+            PlayerPrefs.SetFloat("RotationYl:" + nomer, horse.transform.eulerAngles.y);
+            PlayerPrefs.SetFloat("RotationZl:" + nomer, horse.transform.eulerAngles.z);
+            PlayerPrefs.SetFloat("HPhu:" + nomer, HP);
+            PlayerPrefs.Save();
+
+        }
+
+        // Slot two mirrors slot one, with "1" in each key and "HPhus:" for health.
+        if (CnControls.CnInputManager.GetButtonDown("Savesd"))
+        {
+            if (player != null)
+            {
+                PlayerPrefs.SetInt("Zalez1:" + nomer, zalez);
+                PlayerPrefs.SetInt("Uskorl1:" + nomer, uskor);
+
+            }
+            PlayerPrefs.SetFloat("PositionXl1:" + nomer, horse.transform.position.x);
+            PlayerPrefs.SetFloat("PositionYl1:" + nomer, horse.transform.position.y);
+            PlayerPrefs.SetFloat("PositionZl1:" + nomer, horse.transform.position.z);
+            PlayerPrefs.SetFloat("RotationXl1:" + nomer, horse.transform.eulerAngles.x);
+            PlayerPrefs.SetFloat("RotationYl1:" + nomer, horse.transform.eulerAngles.y);
+            PlayerPrefs.SetFloat("RotationZl1:" + nomer, horse.transform.eulerAngles.z);
+            PlayerPrefs.SetFloat("HPhus:" + nomer, HP);
+            PlayerPrefs.Save();
+
+        }
+
         // && binds tighter than ||, so this reads (not mojk and not riding) or (not mojk and
-        // riding and parented under the same object as this Horse). While mojk is true the whole
-        // Update body is skipped.
+        // riding and parented under the same object as this Horse). While mojk is true the rest
+        // of Update is skipped.
         if(!mojk && !player.GetComponent<gg_anim>().horse || !mojk && player.GetComponent<gg_anim>().horse && player.transform.parent == transform.parent)
         {
             // zalez is 1 while mounted and 0 otherwise. The mounted state brings panel panzd and
@@ -240,8 +283,8 @@ public class Horse : MonoBehaviour
                 }
                 
                 // While the player is inside the trigger and not mounted, the Horse on dr gets
-                // mojk, which skips its Update body. Its hold timer and locks are reset unless the
-                // rider is still in the get-off animation.
+                // mojk, which skips its Update after the saves. Its hold timer and locks are reset
+                // unless the rider is still in the get-off animation.
                 if (vzon == true && zalez == 0)
                 {
                     Soobhen.SetActive(true);
@@ -501,28 +544,6 @@ public class Horse : MonoBehaviour
 
                 }
 
-                if (CnControls.CnInputManager.GetButtonDown("Saves"))
-                {
-                    if (player != null)
-                    {
-                        // Keys carry nomer, so several horses can keep separate entries in the
-                        // same PlayerPrefs.
-                        PlayerPrefs.SetInt("Zalez:" + nomer, zalez);
-                        PlayerPrefs.SetInt("Uskorl:" + nomer, uskor);
-
-                    }
-                    PlayerPrefs.SetFloat("PositionXl:" + nomer, horse.transform.position.x);
-                    PlayerPrefs.SetFloat("PositionYl:" + nomer, horse.transform.position.y);
-                    PlayerPrefs.SetFloat("PositionZl:" + nomer, horse.transform.position.z);
-                    // Rotation is stored as Euler angles, which the load sets back.
-                    PlayerPrefs.SetFloat("RotationXl:" + nomer, horse.transform.eulerAngles.x);
-                    PlayerPrefs.SetFloat("RotationYl:" + nomer, horse.transform.eulerAngles.y);
-                    PlayerPrefs.SetFloat("RotationZl:" + nomer, horse.transform.eulerAngles.z);
-                    PlayerPrefs.SetFloat("HPhu:" + nomer, HP);
-                    PlayerPrefs.Save();
-
-                }
-
                 if (PlayerPrefs.GetInt("Najato:") == 1 && !srobi)
                 {
                     zalez = PlayerPrefs.GetInt("Zalez:" + nomer);
@@ -561,26 +582,6 @@ public class Horse : MonoBehaviour
                         icon.SetActive(false);
                         srobi = true;
                     }
-                }
-
-                // Slot two mirrors slot one, with "1" in each key and "HPhus:" for health.
-                if (CnControls.CnInputManager.GetButtonDown("Savesd"))
-                {
-                    if (player != null)
-                    {
-                        PlayerPrefs.SetInt("Zalez1:" + nomer, zalez);
-                        PlayerPrefs.SetInt("Uskorl1:" + nomer, uskor);
-
-                    }
-                    PlayerPrefs.SetFloat("PositionXl1:" + nomer, horse.transform.position.x);
-                    PlayerPrefs.SetFloat("PositionYl1:" + nomer, horse.transform.position.y);
-                    PlayerPrefs.SetFloat("PositionZl1:" + nomer, horse.transform.position.z);
-                    PlayerPrefs.SetFloat("RotationXl1:" + nomer, horse.transform.eulerAngles.x);
-                    PlayerPrefs.SetFloat("RotationYl1:" + nomer, horse.transform.eulerAngles.y);
-                    PlayerPrefs.SetFloat("RotationZl1:" + nomer, horse.transform.eulerAngles.z);
-                    PlayerPrefs.SetFloat("HPhus:" + nomer, HP);
-                    PlayerPrefs.Save();
-
                 }
 
                 if (PlayerPrefs.GetInt("Najato1:") == 1 && !srobi)

@@ -12,7 +12,7 @@ public class Stoyat : MonoBehaviour {
 		for (int i = 0; i < ssd.Count; i++) {
 			// An entry is dropped when it is inactive, is this object's parent (the ridden horse
 			// itself, on layer 13) or is an arrow; obstacles stay.
-			if (!ssd [i].activeInHierarchy || ssd [i].gameObject == transform.parent || ssd [i].name == "arrow(Clone)") {
+			if (!ssd [i].activeInHierarchy || ssd [i].gameObject == transform.parent.gameObject || ssd [i].name == "arrow(Clone)") {
 				// Removing inside a forward loop shifts later items down, so the item right after
 				// a removed one is skipped until the next frame.
 				ssd.Remove (ssd [i]);
