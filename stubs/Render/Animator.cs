@@ -1,5 +1,6 @@
 // Stand-in for Unity's Animator: parameters, the state of each layer (set by Play/CrossFade,
-// its normalizedTime advancing), IK goals, humanoid bones; with AnimationClip and RuntimeAnimatorController.
+// its normalizedTime advancing), the curves of the playing clips, IK goals, humanoid bones; with
+// AnimationClip, AnimationCurve and RuntimeAnimatorController.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +23,35 @@ namespace UnityEngine
         public AnimationClip(string name, float length, bool isLooping = false) { this.name = name; this.length = length; this.isLooping = isLooping; }
         public float length { get; private set; }
         public bool isLooping { get; private set; }
+
+        internal readonly List<(string path, Type type, string property, AnimationCurve curve)> curves =
+            new List<(string, Type, string, AnimationCurve)>();
+        /// <summary>Keys a value of the object at relativePath under the animator (its transform's
+        /// "localPosition.z", a component's "m_Enabled", a script's field) over the clip's time.</summary>
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) =>
+            curves.Add((relativePath, type, propertyName, curve));
+    }
+
+    public struct Keyframe
+    {
+        public float time, value;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+    }
+
+    /// <summary>Keys joined by straight lines; before the first and after the last the value holds.</summary>
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys.OrderBy(k => k.time).ToArray(); }
+        public float Evaluate(float time)
+        {
+            if (keys.Length == 0) return 0f;
+            if (time <= keys[0].time) return keys[0].value;
+            for (int i = 1; i < keys.Length; i++)
+                if (time <= keys[i].time)
+                    return Mathf.Lerp(keys[i - 1].value, keys[i].value, (time - keys[i - 1].time) / Math.Max(1e-6f, keys[i].time - keys[i - 1].time));
+            return keys[keys.Length - 1].value;
+        }
     }
 
     public class RuntimeAnimatorController : Object
@@ -147,6 +177,7 @@ namespace UnityEngine
                 l.time += Time.deltaTime;
                 if (OneShot(l.state) && l.time >= Length(l.state)) { l.state = l.previous; l.previous = null; l.time = 0; }
             }
+            ApplyCurves();
             if (!applyRootMotion || Time.deltaTime <= 0) return;
             Vector3 delta = runtimeAnimatorController?.rootMotion == null ? Vector3.zero
                 : transform.rotation * runtimeAnimatorController.rootMotion(this) * Time.deltaTime;
@@ -158,6 +189,71 @@ namespace UnityEngine
                 cc.Move(delta + Vector3.up * fallSpeed * Time.deltaTime);
             }
             else transform.position += delta;
+        }
+
+        readonly Dictionary<(Object target, string property), float> defaults = new Dictionary<(Object, string), float>();
+
+        /// <summary>As Unity's states with write defaults: a value keyed by a clip of the controller takes
+        /// the playing clip's curve at the layer's time, and its value from before the animator first
+        /// keyed it while no playing clip keys it.</summary>
+        void ApplyCurves()
+        {
+            var clips = runtimeAnimatorController?.animationClips ?? new AnimationClip[0];
+            if (!clips.Any(c => c.curves.Count > 0)) return;
+            var values = new Dictionary<(Object target, string property), float>();
+            foreach (var clip in clips)
+            {
+                var playing = layers.Values.FirstOrDefault(l => l.state == clip.name);
+                foreach (var c in clip.curves)
+                {
+                    var target = Bound(c.path, c.type);
+                    if (target == null) continue;
+                    var key = (target, c.property);
+                    if (!defaults.ContainsKey(key)) defaults[key] = Member(target, c.property, null);
+                    if (playing != null) values[key] = c.curve.Evaluate(clip.isLooping ? playing.time % clip.length : playing.time);
+                    else if (!values.ContainsKey(key)) values[key] = defaults[key];
+                }
+            }
+            foreach (var v in values) Member(v.Key.target, v.Key.property, v.Value);
+        }
+
+        Object Bound(string path, Type type)
+        {
+            var t = string.IsNullOrEmpty(path) ? transform : transform.Find(path);
+            if (t == null) return null;
+            return type == typeof(GameObject) ? t.gameObject : type == typeof(Transform) ? t : t.GetComponent(type);
+        }
+
+        /// <summary>Reads (value null) or writes a keyed value: "a.b" is part b of member a, "m_Enabled"
+        /// the component's enabled, "m_IsActive" the object's active state; a bool is true above 0.5.</summary>
+        static float Member(Object target, string property, float? value)
+        {
+            if (target is GameObject go && property == "m_IsActive")
+            {
+                if (value.HasValue) go.SetActive(value.Value > 0.5f);
+                return go.activeSelf ? 1f : 0f;
+            }
+            string[] parts = (property == "m_Enabled" ? "enabled" : property).Split('.');
+            object holder = target;
+            var outer = Find(holder.GetType(), parts[0]);
+            object inner = Get(outer, holder);
+            if (parts.Length == 1)
+            {
+                if (value.HasValue) Set(outer, holder, Convert(value.Value, inner));
+                return System.Convert.ToSingle(inner);
+            }
+            var part = Find(inner.GetType(), parts[1]);
+            if (value.HasValue) { Set(part, inner, value.Value); Set(outer, holder, inner); }
+            return System.Convert.ToSingle(Get(part, inner));
+        }
+        static object Convert(float v, object like) => like is bool ? v > 0.5f : like is int ? (object)Mathf.RoundToInt(v) : v;
+        static System.Reflection.MemberInfo Find(Type t, string name) =>
+            (System.Reflection.MemberInfo)t.GetField(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            ?? t.GetProperty(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+        static object Get(System.Reflection.MemberInfo m, object o) => m is System.Reflection.FieldInfo f ? f.GetValue(o) : ((System.Reflection.PropertyInfo)m).GetValue(o);
+        static void Set(System.Reflection.MemberInfo m, object o, object v)
+        {
+            if (m is System.Reflection.FieldInfo f) f.SetValue(o, v); else ((System.Reflection.PropertyInfo)m).SetValue(o, v);
         }
 
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { var g = Goal(goal); g.pos = goalPosition; ik[goal] = g; }
