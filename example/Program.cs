@@ -50,6 +50,10 @@ namespace Example
             EngineHost.Until(() => !cut.enabled, 1000);
             Console.WriteLine("Cutscene ended at " + Time.time.ToString("0.0") + " s: Start:=" + PlayerPrefs.GetInt("Start:") +
                               ", player control = " + EngineHost.Get("GGs").GetComponent<gg_anim>().enabled);
+            Input.SetAxis("Mouse X", 1);
+            EngineHost.Frames(60);
+            Input.SetAxis("Mouse X", 0);
+            Console.WriteLine("Look around: Mouse X held 60 frames turns the camera to " + EngineHost.Get("Cameras").transform.eulerAngles.y.ToString("0") + " degrees");
             Report();
 
             Console.WriteLine("== Multiplayer ==");

@@ -48,6 +48,8 @@ namespace Tests
             Assert.True(EngineHost.Get("LampLight").activeSelf);
             Assert.False(EngineHost.Get("BirdSong0").activeSelf);
             Assert.Equal(Get<RadiyWater>("Water").col[1], Get<Renderer>("Water").sharedMaterial.color);
+            var grass = Get<Grasscont>("SunlitGrass").ren.sharedMaterial;
+            Assert.Equal((0.5f, 0.15f), (grass.GetFloat("_Mul"), grass.GetFloat("_Cutoff")));
 
             At(13);
             Assert.Equal(Day.skyboxes[0], Sky("_FrontTex"));
@@ -59,6 +61,7 @@ namespace Tests
             Assert.False(EngineHost.Get("LampLight").activeSelf);
             Assert.True(EngineHost.Get("BirdSong1").activeSelf);
             Assert.Equal(Get<RadiyWater>("Water").col[2], Get<Renderer>("Water").sharedMaterial.color);
+            Assert.Equal((1.3f, 0.274f), (grass.GetFloat("_Mul"), grass.GetFloat("_Cutoff")));
         }
 
         [Fact]

@@ -7,12 +7,14 @@ namespace Tests
     /// <summary>Job 8: the horse, ridden through Horse, Stoyat, Smertlosh, HorseDihan and HorseFeet as the game scene joins them.</summary>
     public class HorseTests : Play
     {
-        /// <summary>A new game past its intro, the player standing at the horse's left side.</summary>
-        static gg_anim AtTheHorse(out GameObject horse)
+        /// <summary>A new game past its intro, the player standing at the horse's left side (the horse
+        /// led there first if a place is given).</summary>
+        static gg_anim AtTheHorse(out GameObject horse, Vector3? at = null)
         {
             var gg = EnterGame();
             Assert.True(EngineHost.Until(() => !gg.Cam.GetComponent<CutScene>().enabled, 3000));
             horse = EngineHost.Get("Horse");
+            if (at.HasValue) horse.transform.position = at.Value;
             gg.transform.position = horse.transform.position + Vector3.left;
             EngineHost.Frames(3);
             return gg;
@@ -110,6 +112,16 @@ namespace Tests
             Assert.False(left.gameObject.activeSelf);
             Assert.False(horse.GetComponent<Animator>().enabled);
             Assert.False(EngineHost.Get("HorseUI").activeSelf);
+        }
+
+        [Fact]
+        public void AHorseRiddenIntoTheLakeDrowns()
+        {
+            AtTheHorse(out var horse, Example.Scenes.GameScene.Lake + new Vector3(0, 0, -12));
+            HoldPodbor();
+            Input.SetAxis("Vertical", 1);
+            Assert.True(EngineHost.Until(() => horse.GetComponent<Smertlosh>().umer, 300));
+            Assert.False(Get<Horse>("HorseLeft").gameObject.activeSelf);
         }
 
         [Fact]

@@ -51,7 +51,7 @@ namespace Tests
             Assert.True(EngineHost.Until(() => !cut.enabled, 400));
             Assert.Equal(1, PlayerPrefs.GetInt("Start:"));
             Assert.True(gg.enabled);
-            Assert.Equal(EngineHost.Get("Cameras").transform, cut.transform.parent);
+            Assert.Equal(EngineHost.Get("Pivot").transform, cut.transform.parent);
             Assert.True(EngineHost.Get("Controls").activeSelf);
             Assert.False(EngineHost.Get("IntroProps").activeSelf);
             EngineHost.Frames(2);

@@ -80,6 +80,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AfterAHardFallThePlayerGetsUpAndWalksOn()
+        {
+            var gg = Host("7777");
+            gg.transform.position += new Vector3(0, 12, 0);
+            EngineHost.Seconds(2);
+            Assert.True(gg.padau && gg.HP < 1);
+            Assert.True(EngineHost.Until(() => !gg.padau && gg.cc.enabled && gg.animator.enabled, 300));
+            Vector3 start = gg.transform.position;
+            Input.SetAxis("Vertical", 1);
+            EngineHost.Seconds(1);
+            Assert.True(gg.transform.position.z - start.z > 1f);
+        }
+
+        [Fact]
         public void ANonNumericPortStartsNothing()
         {
             Assert.Null(Host("77a"));

@@ -17,7 +17,13 @@ namespace Tests
             EngineHost.Seconds(1);
             Assert.InRange(gg.transform.position.z - start.z, 1f, 2f);
 
-            Get<UnityStandardAssets.Cameras.FreeLookCam>("Cameras").m_LookAngle = 90;
+            Input.SetAxis("Mouse X", 1);
+            Input.SetAxis("Mouse Y", -0.25f);
+            EngineHost.Frames(60);
+            Input.SetAxis("Mouse X", 0);
+            Input.SetAxis("Mouse Y", 0);
+            Assert.Equal(90f, EngineHost.Get("Cameras").transform.eulerAngles.y, 1);
+            Assert.Equal(22.5f, EngineHost.Get("Pivot").transform.localEulerAngles.x, 1);
             start = gg.transform.position;
             EngineHost.Seconds(1);
             Assert.True(gg.transform.position.x - start.x > 0.5f);
@@ -74,6 +80,7 @@ namespace Tests
             EngineHost.Seconds(2);
             Assert.InRange(gg.HP, 0.1f, 0.9f);
             Assert.Equal(gg.HP, gg.UIHP.fillAmount, 3);
+            Assert.True(EngineHost.Until(() => !gg.padau && gg.cc.enabled && gg.animator.enabled, 300));
         }
 
         [Fact]

@@ -35,6 +35,7 @@ namespace Tests
             EngineHost.Seconds(1);
             Assert.True(Swims(gg));
             Assert.Equal(Afloat, gg.transform.position.y, 1);
+            Assert.False(EngineHost.Get("Underwater").activeSelf || fisheye.enabled);
             Assert.NotEmpty(gg.transform.GetChild(7).GetComponent<Telovvode>().source.Played);
             Assert.NotEmpty(gg.transform.GetChild(3).GetComponent<Hand>().source.Played);
 

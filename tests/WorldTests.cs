@@ -3,7 +3,6 @@ using Example.Scenes;
 using UnityEngine;
 using UnityEngine.PostProcessing;
 using UnityEngine.UI;
-using UnityStandardAssets.Cameras;
 using Xunit;
 
 namespace Tests
@@ -83,7 +82,6 @@ namespace Tests
             var tip = EngineHost.Get("Tip");
             var stalk = Get<Rigidbody>("GrassBlade");
             Vector3 stalkAt = stalk.transform.position;
-            Get<FreeLookCam>("Cameras").m_LookAngle = 0;
             Input.SetAxis("Vertical", 1);
 
             Assert.True(EngineHost.Until(() => gg.transform.position.z > 2.3f, 300));

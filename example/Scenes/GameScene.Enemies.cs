@@ -75,6 +75,7 @@ namespace Example.Scenes
             ai.bilu = true;
             ai.golov = Obj("KnightHead", chest);
             ai.golov.AddComponent<TOnetRic>();
+            Body<SphereCollider>(ai.golov).radius = 0.15f;
             ai.pat = new[] { Waypoint("KnightPost", go.transform.position, true) };
             ai.patr = true;
             ai.povorot = new[] { Obj("KnightLooksAt") };

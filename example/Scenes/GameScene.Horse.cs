@@ -53,6 +53,11 @@ namespace Example.Scenes
             nose.gameObject.AddComponent<Stoyat>();
             var head = Obj("HorseHead", body.transform);
             head.AddComponent<TOnetRic>();
+            // The head's trigger (part of the body's kinematic rigidbody) feels the water.
+            head.transform.localPosition = new Vector3(0, 1.7f, 1.3f);
+            var feel = head.AddComponent<SphereCollider>();
+            feel.isTrigger = true;
+            feel.radius = 0.25f;
 
             var hoof = Add<SphereCollider>("HorseHoof", body.transform);
             hoof.isTrigger = true;

@@ -31,7 +31,8 @@ namespace Example.Scenes
                 .Transition(null, "Run", true, "Run").Transition("Run", "Idle", true, "Idle").Transition("Run", "RunToIdle", true, "Idle")
                 .Transition(null, "Crouch", true, "Crouch").Transition("Crouch", "Idle", true, "Idle")
                 .Transition(null, "Crouchs", true, "RunSlide_ToRight_1").Transition(null, "JumpIdle", true, "jump").Transition(null, "JumpWalk", true, "jump")
-                .Transition(null, "Fall", true, "Fall").Transition("Fall", "Fall", false, "Idle");
+                .Transition(null, "Fall", true, "Fall").Transition("Fall", "Fall", false, "Idle", 0, 0.3f);
+            LieFlat(PlayerController);
             PlayerController.rootMotion = a =>
             {
                 var state = a.GetCurrentAnimatorStateInfo(0);
@@ -48,11 +49,15 @@ namespace Example.Scenes
             var gg = Player.AddComponent<gg_anim>();
             gg.source = Player.GetComponent<AudioSource>();
 
+            // The rig as the Standard Assets build it: the root follows the feet and turns, its pivot at
+            // head height tilts, the camera behind the pivot where the intro's end puts it back.
             var rig = Obj("Cameras");
             rig.AddComponent<FreeLookCam>().m_Target = Player.transform;
-            var cam = Add<Camera>("MainCamera", rig.transform);
+            var pivot = Obj("Pivot", rig.transform);
+            pivot.transform.localPosition = new Vector3(0, 1.6f, 0);
+            var cam = Add<Camera>("MainCamera", pivot.transform);
             cam.tag = "MainCamera";
-            cam.transform.localPosition = new Vector3(0, 2, -4);
+            cam.transform.localPosition = new Vector3(0, 0, -3.3434f);
             gg.Camscr = rig;
             gg.kamera = rig;
             gg.Cam = cam.transform;

@@ -65,6 +65,8 @@ namespace Example.Scenes
             Add<MeshRenderer>("TallGrass", zone.transform);
             zone.AddComponent<DisableGras>();
             GrassClump(new Vector3(0, 0, 4.5f));
+            // A clump of the world's grass that takes the sun: its material is tinted by the hour.
+            GrassClump(WorldAt + new Vector3(-4, 0, 0), "SunlitGrass").su = true;
             GrassStalk(new Vector3(0, 0, 6.5f));
 
             // Shadows and light of the scene's quality, and depth for the main camera.
@@ -145,11 +147,11 @@ namespace Example.Scenes
             return part;
         }
 
-        /// <summary>A clump (Grasscont): its trigger, the blades (child 0) and the tip (Konch) that
-        /// feels other grass while the clump is bent.</summary>
-        static void GrassClump(Vector3 at)
+        /// <summary>A clump (Grasscont): its trigger, the blades (child 0, the grass material) and the
+        /// tip (Konch) that feels other grass while the clump is bent.</summary>
+        static Grasscont GrassClump(Vector3 at, string name = "GrassClump")
         {
-            var clump = Obj("GrassClump");
+            var clump = Obj(name);
             clump.transform.position = at;
             var box = clump.AddComponent<BoxCollider>();
             box.isTrigger = true;
@@ -157,11 +159,12 @@ namespace Example.Scenes
             box.center = new Vector3(0, 1, 0);
             var blades = Add<MeshRenderer>("Blades", clump.transform);
             blades.receiveShadows = false;
+            blades.sharedMaterial = new Material(Shader.Find("Custom/Grass")) { name = "Grass" };
             var tip = Obj("Tip", blades.transform);
             tip.transform.localPosition = new Vector3(0, 0.6f, 0);
             tip.AddComponent<SphereCollider>().isTrigger = true;
             tip.AddComponent<Konch>();
-            clump.AddComponent<Grasscont>();
+            return clump.AddComponent<Grasscont>();
         }
 
         /// <summary>A jointed stalk (Grass): the blade held to the stem, both tagged Grass.</summary>

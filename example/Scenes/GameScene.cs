@@ -18,6 +18,9 @@ namespace Example.Scenes
         {
             Ground = Obj("Ground");
             Ground.tag = "Grass";
+            // The world's ground layer (16): in the scripts' ground masks, left out of the climbing grab and
+            // of what stops the horse (10, 12-14).
+            Ground.layer = 16;
             var floor = Ground.AddComponent<BoxCollider>();
             floor.size = new Vector3(400, 1, 400);
             floor.center = new Vector3(0, -0.5f, 0);

@@ -22,6 +22,7 @@ namespace Example.Scenes
             var floor = Add<BoxCollider>("Ground");
             floor.size = new Vector3(100, 1, 100);
             floor.center = new Vector3(0, -0.5f, 0);
+            floor.gameObject.layer = 16;
             Add<Camera>("Cameras").transform.position = new Vector3(0, 5, -10);
             Add<EventSystem>("Event");
             string[] spawns = { "S", "S1", "S2", "S3", "S4" };
@@ -50,9 +51,11 @@ namespace Example.Scenes
             player.AddComponent<NavMeshObstacle>();
             var animator = player.AddComponent<Animator>();
             animator.runtimeAnimatorController = new RuntimeAnimatorController(
-                new AnimationClip("Idle", 2, true), new AnimationClip("Run", 1, true), new AnimationClip("Crouch", 1, true))
+                new AnimationClip("Idle", 2, true), new AnimationClip("Run", 1, true), new AnimationClip("Crouch", 1, true), new AnimationClip("Fall", 1, true))
                 .Transition(null, "Run", true, "Run").Transition("Run", "Idle", true, "Idle")
-                .Transition(null, "Crouch", true, "Crouch").Transition("Crouch", "Idle", true, "Idle");
+                .Transition(null, "Crouch", true, "Crouch").Transition("Crouch", "Idle", true, "Idle")
+                .Transition(null, "Fall", true, "Fall").Transition("Fall", "Fall", false, "Idle", 0, 0.3f);
+            LieFlat(animator.runtimeAnimatorController);
             animator.runtimeAnimatorController.rootMotion = a =>
             {
                 var state = a.GetCurrentAnimatorStateInfo(0);
@@ -77,8 +80,10 @@ namespace Example.Scenes
             var rig = Obj("CamRig", player.transform);
             var look = rig.AddComponent<FreeLookCam>();
             look.m_Target = player.transform;
-            var cam = Add<Camera>("Camera", rig.transform, false);
-            cam.transform.localPosition = new Vector3(0, 2, -4);
+            var pivot = Obj("Pivot", rig.transform);
+            pivot.transform.localPosition = new Vector3(0, 1.6f, 0);
+            var cam = Add<Camera>("Camera", pivot.transform, false);
+            cam.transform.localPosition = new Vector3(0, 0, -3.3434f);
             look.enabled = cam.enabled = false;
             var canvas = Obj("Canvass", player.transform, false).transform;
             var buttons = Obj("Buttons", canvas, false).transform;

@@ -69,14 +69,15 @@ namespace UnityEngine
         /// <summary>The host's side: the gravity weight of the current states' clips (Animator.gravityWeight):
         /// 0 where the clips keep the root's height (baked into the pose, as a swim), 1 if unset.</summary>
         public Func<Animator, float> gravityWeight;
-        internal readonly List<(string from, string parameter, bool value, string to, int layer)> transitions =
-            new List<(string, string, bool, string, int)>();
+        internal readonly List<(string from, string parameter, bool value, string to, int layer, float duration)> transitions =
+            new List<(string, string, bool, string, int, float)>();
         /// <summary>The host's side: a transition of the controller's state machine, taken when the
         /// layer is in state `from` (null: any state) and the bool or trigger parameter has the value;
-        /// a trigger is used up by it.</summary>
-        public RuntimeAnimatorController Transition(string from, string parameter, bool value, string to, int layer = 0)
+        /// a trigger is used up by it. For its duration in seconds the state left still plays the
+        /// values its clip keys that the new state's clip does not.</summary>
+        public RuntimeAnimatorController Transition(string from, string parameter, bool value, string to, int layer = 0, float duration = 0)
         {
-            transitions.Add((from, parameter, value, to, layer));
+            transitions.Add((from, parameter, value, to, layer, duration));
             return this;
         }
         internal AnimationClip Clip(string state) => clips.FirstOrDefault(c => c != null && c.name == state);
@@ -103,7 +104,7 @@ namespace UnityEngine
     /// state of its layer (none if there was none). A state without a clip counts as a looping 1 s state.</summary>
     public class Animator : Behaviour
     {
-        class Layer { public string state, previous; public float time; }
+        class Layer { public string state, previous, left; public float time, leftTime, fade; }
 
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
@@ -164,15 +165,18 @@ namespace UnityEngine
         /// the object's CharacterController when it has an enabled one, as Unity does.</summary>
         void EngineUpdate()
         {
-            foreach (var t in runtimeAnimatorController?.transitions ?? Enumerable.Empty<(string from, string parameter, bool value, string to, int layer)>())
+            foreach (var t in runtimeAnimatorController?.transitions ?? Enumerable.Empty<(string from, string parameter, bool value, string to, int layer, float duration)>())
             {
                 var l = LayerAt(t.layer);
                 if (t.from != null && l.state != t.from || GetBool(t.parameter) != t.value || l.state == t.to) continue;
+                (l.left, l.leftTime, l.fade) = (l.state, l.time, t.duration);
                 Play(t.to, t.layer);
                 if (triggers.Contains(t.parameter)) bools[t.parameter] = false;
             }
             foreach (var l in layers.Values)
             {
+                if ((l.fade -= Time.deltaTime) <= 0) l.left = null;
+                l.leftTime += Time.deltaTime;
                 if (l.state == null) continue;
                 l.time += Time.deltaTime;
                 if (OneShot(l.state) && l.time >= Length(l.state)) { l.state = l.previous; l.previous = null; l.time = 0; }
@@ -194,24 +198,28 @@ namespace UnityEngine
         readonly Dictionary<(Object target, string property), float> defaults = new Dictionary<(Object, string), float>();
 
         /// <summary>As Unity's states with write defaults: a value keyed by a clip of the controller takes
-        /// the playing clip's curve at the layer's time, and its value from before the animator first
-        /// keyed it while no playing clip keys it.</summary>
+        /// the playing clip's curve at the layer's time (or the curve of the state a transition is leaving),
+        /// and its value from before the animator first keyed it while no playing clip keys it.</summary>
         void ApplyCurves()
         {
             var clips = runtimeAnimatorController?.animationClips ?? new AnimationClip[0];
             if (!clips.Any(c => c.curves.Count > 0)) return;
             var values = new Dictionary<(Object target, string property), float>();
-            foreach (var clip in clips)
+            Layer Playing(AnimationClip clip) => layers.Values.FirstOrDefault(l => l.state == clip.name);
+            Layer Leaving(AnimationClip clip) => layers.Values.FirstOrDefault(l => l.left == clip.name);
+            // The values of clips that play win over those of states being left, which win over defaults.
+            foreach (var clip in clips.OrderBy(c => Playing(c) != null ? 2 : Leaving(c) != null ? 1 : 0))
             {
-                var playing = layers.Values.FirstOrDefault(l => l.state == clip.name);
+                var playing = Playing(clip);
+                var leaving = playing == null ? Leaving(clip) : null;
+                float time = playing?.time ?? leaving?.leftTime ?? 0f;
                 foreach (var c in clip.curves)
                 {
                     var target = Bound(c.path, c.type);
                     if (target == null) continue;
                     var key = (target, c.property);
                     if (!defaults.ContainsKey(key)) defaults[key] = Member(target, c.property, null);
-                    if (playing != null) values[key] = c.curve.Evaluate(clip.isLooping ? playing.time % clip.length : playing.time);
-                    else if (!values.ContainsKey(key)) values[key] = defaults[key];
+                    values[key] = playing == null && leaving == null ? defaults[key] : c.curve.Evaluate(clip.isLooping ? time % clip.length : time);
                 }
             }
             foreach (var v in values) Member(v.Key.target, v.Key.property, v.Value);
