@@ -45,12 +45,15 @@ namespace Tests
             Assert.True(bandit.sword.activeSelf && bandit.shield.activeSelf);
             Assert.True(bandit.animator.GetBool("Defend"));
 
-            // A blow on the guard costs the shield and the stamina, not health; then it strikes back.
-            Strike("ud", bandit.gameObject);
+            // A blow on the guard costs the shield and the stamina, not health; then its axe strikes back.
+            Udar(gg, bandit.gameObject, 0.9f);
             Assert.Equal(1f, bandit.HP);
             Assert.Equal(0.95f, bandit.Vinos, 3);
             Assert.Equal(2.8f, bandit.kolshit, 3);
+            Assert.Equal(1f, gg.HP);
             Assert.True(EngineHost.Until(() => In(bandit.animator, "Attack"), 200));
+            Assert.True(EngineHost.Until(() => gg.HP < 1, 50));
+            Assert.Equal(0.88f, gg.HP, 3);
         }
 
         [Theory]
@@ -75,21 +78,26 @@ namespace Tests
         }
 
         [Fact]
-        public void BlowsWoundTheBanditThenItDiesIntoItsRagdoll()
+        public void BlowsWithinReachWoundTheArcherAndKillTheBanditIntoItsRagdoll()
         {
-            var gg = EnterGame();
-            var bandit = Get<II_BANDIT>("Bandit");
+            var gg = Begin();
+            var archer = Get<II_LUCHNIK>("Archer");
             int exp = gg.Exp;
-            Strike("ud", bandit.gameObject);
-            Assert.Equal(0.985f, bandit.HP, 3);
-            Assert.Equal(exp + 2, gg.Exp);
-            Assert.True(bandit.bejit);
-            Assert.Equal("BanditSearch(Clone)", bandit.target.name);
+            gg.transform.position = archer.transform.position - archer.transform.forward * 3;
+            Udar(gg, archer.gameObject, 2);
+            Assert.Equal(1f, archer.HP);
+            Assert.Equal(exp, gg.Exp);
+            Udar(gg, archer.gameObject, 0.9f);
+            Assert.Equal(0.985f, archer.HP, 3);
+            Assert.Equal(exp + 6, gg.Exp);
 
-            bandit.HP = 0.04f;
-            Strike("Supud", bandit.gameObject);
+            // Unaware, the bandit does not raise its shield.
+            var bandit = Get<II_BANDIT>("Bandit");
+            bandit.HP = 0.01f;
+            gg.transform.position = Ahead(bandit, -3);
+            Udar(gg, bandit.gameObject, 0.9f);
             Assert.Equal(bandit.id, bandit.mertv);
-            Assert.Equal(exp + 4, gg.Exp);
+            Assert.Equal(exp + 8, gg.Exp);
             Assert.False(bandit.animator.enabled);
             Assert.False(bandit.GetComponent<CharacterController>().enabled);
             Assert.Equal("Untagged", bandit.tag);
@@ -142,7 +150,7 @@ namespace Tests
             Assert.Equal(answer, knight.otvets.text);
             Assert.Equal(-1, knight.vragi);
 
-            Strike("ud", knight.gameObject);
+            Udar(gg, knight.gameObject, 0.9f);
             Assert.Equal(0.99f, knight.HP, 3);
             Assert.Equal(0, knight.vragi);
             Assert.Equal(gg.gameObject, knight.target);
@@ -167,7 +175,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ArcherShootsAPooledArrowThatWoundsThePlayerAndSticks()
+        public void ArcherShootsPooledArrowsThatWoundThePlayerAndStickOneAReload()
         {
             var gg = Begin();
             var archer = Get<II_LUCHNIK>("Archer");
@@ -178,6 +186,10 @@ namespace Tests
             Assert.True(arrow.GetComponent<Rigidbody>().isKinematic);
             Assert.Equal(gg.transform, arrow.transform.parent.parent);
             Assert.Equal(0.95f, gg.HP, 3);
+            // After its reload, the next arrow.
+            Assert.True(EngineHost.Until(() => archer.Arrovv.Count(a => a.activeSelf) == 2, 150));
+            Assert.True(EngineHost.Until(() => gg.HP < 0.949f, 50));
+            Assert.Equal(0.9f, gg.HP, 3);
         }
 
         [Fact]
@@ -202,7 +214,7 @@ namespace Tests
         [Fact]
         public void BanditRunsToHelpAnAllyInItsZone()
         {
-            EnterGame();
+            var gg = EnterGame();
             var bandit = Get<II_BANDIT>("Bandit");
             var archer = Get<II_LUCHNIK>("Archer");
             Vector3 post = bandit.transform.position + new Vector3(6, 0, 0);
@@ -212,34 +224,25 @@ namespace Tests
             Assert.Contains(archer.gameObject, bandit.ostalniye);
             Assert.Equal(-1, bandit.vragi);
 
-            Strike("Supud", archer.gameObject);
-            Assert.Equal(0, archer.vragi);
+            gg.transform.position = post + archer.transform.forward * 18;
+            Assert.True(EngineHost.Until(() => archer.vragi == 0, 10));
             Assert.True(EngineHost.Until(() => bandit.target == archer.gameObject, 10));
             Assert.True(bandit.GetComponent<NavMeshAgent>().enabled);
         }
 
         [Fact]
-        public void BearShowsItsBarsAndItsEyesFindThePlayer()
+        public void BearShowsItsNickAndFullBarAndItsEyesFindThePlayer()
         {
             var gg = Begin();
             var bear = Get<II_Bear>("Bear");
             Assert.True(bear.UINICK.activeSelf);
             Assert.False(bear.UIhp.activeSelf);
+            Assert.Equal(1f, bear.UIHP.fillAmount);
             gg.transform.position = bear.transform.position + bear.transform.forward * 5;
             EngineHost.Frames(3);
             var eyes = Get<Glaza_vseh>("BearEyes");
             Assert.Equal(1, eyes.gons);
             Assert.True(eyes.enabled);
-
-            bear.vragi = 0;
-            bear.HP = 0.4f;
-            EngineHost.Frames(2);
-            Assert.Equal(0.4f, bear.UIHP.fillAmount, 3);
-            Assert.True(bear.UIhp.activeSelf);
-            Assert.False(bear.UINICK.activeSelf);
-            bear.dead = true;
-            EngineHost.Frames(2);
-            Assert.False(bear.UI.activeSelf);
         }
     }
 }

@@ -96,18 +96,18 @@ namespace Tests
         [Fact]
         public void BlowsWoundTheHorseAndKillIt()
         {
-            AtTheHorse(out var horse);
+            var gg = AtTheHorse(out var horse);
             Horse left = Get<Horse>("HorseLeft"), right = Get<Horse>("HorseRight");
             Assert.True(EngineHost.Get("HorseNick").activeSelf);
-            Strike("ToporBandita", horse);
+            Udar(gg, horse, 0.9f);
             Assert.True(left.HP < 1f);
             Assert.Equal(left.HP, right.HP, 3);
             Assert.Equal(left.HP, Get<UnityEngine.UI.Image>("HorseHP").fillAmount, 3);
             Assert.True(EngineHost.Get("HorseHP").activeSelf);
             Assert.False(EngineHost.Get("HorseNick").activeSelf);
 
-            left.HP = right.HP = 0.05f;
-            Strike("SwordRic", horse);
+            left.HP = right.HP = 0.01f;
+            Udar(gg, horse, 0.9f);
             Assert.True(horse.GetComponent<Smertlosh>().umer);
             Assert.False(left.gameObject.activeSelf);
             Assert.False(horse.GetComponent<Animator>().enabled);

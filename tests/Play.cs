@@ -42,7 +42,21 @@ namespace Tests
             return gg;
         }
 
-        /// <summary>Brings a tagged trigger (a weapon, a hazard) onto the object, as a blow would.</summary>
+        /// <summary>The player steps to that distance from the target on its side, turns to it and
+        /// strikes (Udar); the blow plays through.</summary>
+        protected static void Udar(gg_anim gg, GameObject target, float distance)
+        {
+            Vector3 to = target.transform.position - gg.transform.position;
+            to.y = 0;
+            gg.transform.position = target.transform.position - to.normalized * distance;
+            gg.transform.rotation = Quaternion.LookRotation(to);
+            EngineHost.Frames(2);
+            Input.Tap("Udar");
+            EngineHost.Seconds(0.6f);
+        }
+
+        /// <summary>Brings a tagged trigger (a weapon, a hazard) onto the object, as a blow would: for the
+        /// multiplayer scene, which holds no enemy to deal one.</summary>
         protected static GameObject Strike(string tag, GameObject target)
         {
             var blow = new GameObject(tag);

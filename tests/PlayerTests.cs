@@ -146,20 +146,19 @@ namespace Tests
         }
 
         [Fact]
-        public void BlowsKillThePlayerAndRespawnBringsItBack()
+        public void TheKnightsBlowsHurtLessWithTheGuardUpKillThePlayerAndRespawnBringsItBack()
         {
             var gg = EnterGame();
-            Input.Tap("Udar");
-            EngineHost.Frames(1);
-            Assert.True(gg.animator.GetBool("Prostud"));
-
-            Strike("ToporBandita", gg.gameObject);
-            Assert.Equal(0.88f, gg.HP, 3);
-            Strike("SwordRic", gg.gameObject);
-            Assert.Equal(0.73f, gg.HP, 3);
+            var knight = Get<II_RICAR>("Knight");
+            gg.transform.position = knight.transform.position + knight.transform.forward * 1.5f;
+            Udar(gg, knight.gameObject, 0.9f);
+            Assert.True(EngineHost.Until(() => gg.HP < 1, 150));
+            Assert.Equal(0.85f, gg.HP, 3);
+            Input.Tap("Zahit");
+            Assert.True(EngineHost.Until(() => gg.HP < 0.849f, 100));
+            Assert.Equal(0.75f, gg.HP, 3);
             gg.HP = 0.03f;
-            Strike("ToporBandita", gg.gameObject);
-            Assert.True(gg.mertv);
+            Assert.True(EngineHost.Until(() => gg.mertv, 100));
             Assert.False(gg.animator.enabled);
             Assert.True(gg.knopkarest.activeSelf);
             Assert.False(Get<Rigidbody>("Spine").isKinematic);
@@ -169,20 +168,6 @@ namespace Tests
             EngineHost.Frames(3);
             Assert.Equal(1f, Get<gg_anim>("GGs").HP);
             Assert.False(Get<gg_anim>("GGs").mertv);
-        }
-
-        [Fact]
-        public void GuardTakesLessFromAnAxe()
-        {
-            var gg = EnterGame();
-            Input.Tap("Zahit");
-            EngineHost.Frames(2);
-            Assert.Equal(1, gg.zah);
-            Strike("ToporBandita", gg.gameObject);
-            Assert.Equal(0.92f, gg.HP, 3);
-            Input.Tap("Zahit");
-            EngineHost.Frames(2);
-            Assert.Equal(0, gg.zah);
         }
 
         [Fact]

@@ -44,6 +44,16 @@ namespace Tests
             Vector3 horse2 = horse.transform.position;
             Press("Savesd");
 
+            // The blows lock the player on its foe until Podbor.
+            var bandit = Get<II_BANDIT>("Bandit");
+            bandit.HP = 0.01f;
+            gg.transform.position = bandit.transform.position - bandit.transform.forward * 3;
+            Udar(gg, bandit.gameObject, 0.9f);
+            Assert.Equal(bandit.id, bandit.mertv);
+            var knight = Get<II_RICAR>("Knight");
+            Udar(gg, knight.gameObject, 0.9f);
+            float knightHp = knight.HP;
+            Assert.True(knightHp < 1);
             Take(gg, GameScene.ItemsAt + new Vector3(-1.2f, 0, 0));
             GoTo(gg, GameScene.QuestsAt + new Vector3(1, 0, 0));
             Press("Podbor");
@@ -51,14 +61,6 @@ namespace Tests
             EngineHost.Frames(2);
             GUI.Click("Хорошо.");
             EngineHost.Frames(2);
-            var bandit = Get<II_BANDIT>("Bandit");
-            bandit.HP = 0.04f;
-            Strike("Supud", bandit.gameObject);
-            Assert.Equal(bandit.id, bandit.mertv);
-            var knight = Get<II_RICAR>("Knight");
-            Strike("ud", knight.gameObject);
-            float knightHp = knight.HP;
-            Assert.True(knightHp < 1);
             horse.transform.position += new Vector3(2, 0, 1);
             horse.transform.rotation = Quaternion.Euler(0, 45, 0);
             EngineHost.Get("Archer").transform.rotation = Quaternion.Euler(0, 30, 0);

@@ -41,6 +41,7 @@ namespace Example.Scenes
             ai.cube6 = Eye<glazaBandita_dlyadr>("BanditSeesKnightNight", go.transform, 8, false).gameObject;
             Zone(go, 2);
             ai.sword = Weapon("BanditAxe", chest, false);
+            ai.topcb = Blade(go, ai.sword, "ToporBandita");
             ai.bilu = true;
             ai.shit = true;
             ai.kolshit = 3;
@@ -71,6 +72,7 @@ namespace Example.Scenes
             foreach (var eye in new[] { ai.cube3, ai.cube6 }) eye.AddComponent<Glaza_vseh>().other = true;
             Zone(go, 1);
             ai.sword = Weapon("KnightSword", chest, false);
+            ai.topcb = Blade(go, ai.sword, "SwordRic");
             ai.ischezm = Obj("KnightSwordSheathed", go.transform);
             ai.bilu = true;
             ai.golov = Obj("KnightHead", chest);
@@ -100,7 +102,9 @@ namespace Example.Scenes
             go.AddComponent<Bandos>().Luchnik = true;
             var ai = go.AddComponent<II_LUCHNIK>();
             ai.id = 3;
+            // Its shooting clip (2 s, the reload) keys reset near its end: streln is cleared for the next arrow.
             ai.reset = false;
+            Clip(go, "Shoot").SetCurve("", typeof(II_LUCHNIK), "reset", new AnimationCurve(new Keyframe(1.8f, 0), new Keyframe(1.85f, 1)));
             // Children 0-4 are the eyes, child 5 the rig (the takedown reads a bone five deep in it).
             ai.cube1 = Eye<glaza_bandita>("ArcherDay", go.transform, 20, true).gameObject;
             ai.cube2 = Eye<glaza_bandita_pised>("ArcherCrouched", go.transform, 6, false).gameObject;
@@ -173,15 +177,18 @@ namespace Example.Scenes
             cc.center = new Vector3(0, 1, 0);
             cc.height = 2;
             cc.radius = 0.3f;
-            go.AddComponent<NavMeshAgent>();
+            go.AddComponent<NavMeshAgent>().stoppingDistance = 0.6f;
             var animator = go.AddComponent<Animator>();
+            // Rest, walk and run lead to one another; an attack or a shot plays through first.
             animator.runtimeAnimatorController = new RuntimeAnimatorController(
                 new AnimationClip("Idle", 2, true), new AnimationClip("Walk", 1, true), new AnimationClip("Run", 1, true),
-                new AnimationClip("Attack", 1), new AnimationClip("Shoot", 1))
-                .Transition(null, "Idle", true, "Idle").Transition(null, "Walk", true, "Walk").Transition(null, "Run", true, "Run")
+                new AnimationClip("Attack", 1), new AnimationClip("Shoot", 2))
+                .Transition("Walk", "Idle", true, "Idle").Transition("Run", "Idle", true, "Idle").Transition("Idle", "Walk", true, "Walk")
+                .Transition("Run", "Walk", true, "Walk").Transition("Idle", "Run", true, "Run").Transition("Walk", "Run", true, "Run")
                 .Transition(null, "Attack", true, "Attack").Transition(null, "Shoot", true, "Shoot").Transition(null, "Stealth", true, "Stealth");
-            // The agent only steers (its speeds are small); the walk and run clips carry the body.
-            animator.runtimeAnimatorController.rootMotion = a =>
+            // The agent only steers (its speeds are small); the walk and run clips carry the body
+            // while it walks, up to its stopping distance from the target (a body's width).
+            animator.runtimeAnimatorController.rootMotion = a => a.GetComponent<NavMeshAgent>().velocity == Vector3.zero ? Vector3.zero :
                 new Vector3(0, 0, a.GetCurrentAnimatorStateInfo(0).IsName("Run") ? 3.5f : a.GetCurrentAnimatorStateInfo(0).IsName("Walk") ? 1.2f : 0);
             animator.Play("Idle", 0);
             go.AddComponent<AudioSource>();
@@ -260,6 +267,19 @@ namespace Example.Scenes
             weapon.transform.localPosition = new Vector3(0.3f, 0, 0.3f);
             return weapon;
         }
+
+        /// <summary>The weapon's hurting edge: a tagged trigger that the attack clip swings out.</summary>
+        static GameObject Blade(GameObject owner, GameObject weapon, string tag)
+        {
+            var edge = Add<BoxCollider>(weapon.name + "Edge", weapon.transform);
+            edge.tag = tag;
+            edge.size = new Vector3(0.2f, 0.3f, 0.5f);
+            Swing(Clip(owner, "Attack"), owner, edge, 0.4f, 0.3f);
+            return edge.gameObject;
+        }
+
+        static AnimationClip Clip(GameObject owner, string name) =>
+            System.Array.Find(owner.GetComponent<Animator>().runtimeAnimatorController.animationClips, c => c.name == name);
 
         static GameObject Waypoint(string name, Vector3 at, bool active)
         {

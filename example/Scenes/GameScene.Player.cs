@@ -71,6 +71,7 @@ namespace Example.Scenes
             gg.Hips.localPosition = new Vector3(0, 1, 0);
 
             gg.audio = Clips("step", 16);
+            Blows(gg);
             gg.buttons = new Image[7];
             for (int i = 0; i < gg.buttons.Length; i++) gg.buttons[i] = Add<Image>("button" + i, Hud);
             gg.colrs = new[] { Color.white, Color.yellow };
@@ -160,6 +161,45 @@ namespace Example.Scenes
             loader.Loading2 = Add<Image>("Bar2", loading.transform);
             loader.Percents = Add<Text>("Percents", loading.transform);
             return loading;
+        }
+
+        /// <summary>The fist on the right hand (child 4; its tag is the script's) and the sword in hand
+        /// (child 8, tag "Sword"): triggers off at rest that the blows' clips swing out in front. The
+        /// standing punch (Prostud) and the punch on the move, crouched or from horseback (Attack) play
+        /// on layer 5, the sword's cut (AttackMechom) on layer 8.</summary>
+        static void Blows(gg_anim gg)
+        {
+            var fist = Add<BoxCollider>("Fist", Player.transform.GetChild(4));
+            fist.size = new Vector3(0.3f, 0.3f, 0.3f);
+            gg.kulak = fist.gameObject;
+            var sword = Player.transform.GetChild(8).gameObject;
+            sword.tag = "Sword";
+            sword.AddComponent<UronMecha>().Uron = 0.05f;
+            sword.transform.localPosition = new Vector3(0.3f, 1.2f, 0.2f);
+            var blade = sword.AddComponent<BoxCollider>();
+            blade.center = new Vector3(0, 0, 0.5f);
+            blade.size = new Vector3(0.1f, 0.1f, 1);
+            PlayerController.AddClip(Swing(new AnimationClip("Cross Punch", 0.6f), Player, fist, 0.5f, 0.7f))
+                .AddClip(Swing(new AnimationClip("Punching", 0.6f), Player, fist, 0.5f, 0.7f))
+                .AddClip(Swing(new AnimationClip("Sword Slash", 0.8f), Player, blade, 0.4f, 0.7f))
+                .Transition(null, "Prostud", true, "Cross Punch", 5).Transition(null, "Attack", true, "Punching", 5)
+                .Transition(null, "AttackMechom", true, "Sword Slash", 8);
+        }
+
+        /// <summary>A blow's clip: the weapon's trigger (off at rest) swings `reach` forward and `drop`
+        /// down from where it rests and back over the clip, on from a fifth to three fifths of it.</summary>
+        static AnimationClip Swing(AnimationClip clip, GameObject owner, BoxCollider weapon, float reach, float drop)
+        {
+            weapon.isTrigger = true;
+            weapon.enabled = false;
+            string path = weapon.name;
+            for (var t = weapon.transform.parent; t != owner.transform; t = t.parent) path = t.name + "/" + path;
+            float l = clip.length;
+            Vector3 rest = weapon.transform.localPosition;
+            clip.SetCurve(path, typeof(BoxCollider), "m_Enabled", new AnimationCurve(new Keyframe(0.15f * l, 0), new Keyframe(0.25f * l, 1), new Keyframe(0.55f * l, 1), new Keyframe(0.65f * l, 0)));
+            clip.SetCurve(path, typeof(Transform), "localPosition.z", new AnimationCurve(new Keyframe(0, rest.z), new Keyframe(0.3f * l, rest.z + reach), new Keyframe(0.7f * l, rest.z)));
+            clip.SetCurve(path, typeof(Transform), "localPosition.y", new AnimationCurve(new Keyframe(0, rest.y), new Keyframe(0.3f * l, rest.y - drop), new Keyframe(0.7f * l, rest.y)));
+            return clip;
         }
 
         /// <summary>A foot of the player: a small trigger with a kinematic body (on Ignore Raycast, so
