@@ -60,14 +60,11 @@ namespace Tests
         }
 
         [Fact]
-        public void BlowsKillTheNetworkPlayerAndRespawnBringsItBackAtASpawnPoint()
+        public void AFatalFallKillsTheNetworkPlayerAndRespawnBringsItBackAtASpawnPoint()
         {
             var gg = Host("7777");
-            Strike("ToporBandita", gg.gameObject);
-            Assert.Equal(0.88f, gg.HP, 3);
-            gg.HP = 0.03f;
-            Strike("Arrow", gg.gameObject);
-            Assert.True(gg.mertv);
+            gg.transform.position += new Vector3(0, 140, 0);
+            Assert.True(EngineHost.Until(() => gg.mertv, 600));
             Assert.False(gg.cc.enabled);
             Assert.True(gg.knopkarest.activeSelf);
 

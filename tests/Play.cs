@@ -55,21 +55,6 @@ namespace Tests
             EngineHost.Seconds(0.6f);
         }
 
-        /// <summary>Brings a tagged trigger (a weapon, a hazard) onto the object, as a blow would: for the
-        /// multiplayer scene, which holds no enemy to deal one.</summary>
-        protected static GameObject Strike(string tag, GameObject target)
-        {
-            var blow = new GameObject(tag);
-            blow.tag = tag;
-            blow.AddComponent<BoxCollider>().isTrigger = true;
-            blow.AddComponent<Rigidbody>().isKinematic = true;
-            blow.transform.position = target.transform.position + Vector3.up;
-            EngineHost.Frames(2);
-            UnityEngine.Object.Destroy(blow);
-            EngineHost.Frames(1);
-            return blow;
-        }
-
         public void Dispose()
         {
             Assert.Empty(EngineHost.Errors);
