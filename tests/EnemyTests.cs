@@ -18,13 +18,6 @@ namespace Tests
             return gg;
         }
 
-        /// <summary>The point at that distance in front of the bandit, once it walks straight.</summary>
-        static Vector3 Ahead(II_BANDIT bandit, float distance)
-        {
-            Assert.True(EngineHost.Until(() => Mathf.Abs(bandit.transform.forward.z) > 0.999f, 200));
-            return bandit.transform.position + bandit.transform.forward * distance;
-        }
-
         static bool In(Animator animator, string state) => animator.GetCurrentAnimatorStateInfo(0).IsName(state);
 
         [Fact]

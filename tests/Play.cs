@@ -55,6 +55,13 @@ namespace Tests
             EngineHost.Seconds(0.6f);
         }
 
+        /// <summary>The point at that distance in front of the bandit, once it walks straight.</summary>
+        protected static Vector3 Ahead(II_BANDIT bandit, float distance)
+        {
+            Assert.True(EngineHost.Until(() => Mathf.Abs(bandit.transform.forward.z) > 0.999f, 200));
+            return bandit.transform.position + bandit.transform.forward * distance;
+        }
+
         public void Dispose()
         {
             Assert.Empty(EngineHost.Errors);

@@ -47,7 +47,7 @@ namespace Tests
             // The blows lock the player on its foe until Podbor.
             var bandit = Get<II_BANDIT>("Bandit");
             bandit.HP = 0.01f;
-            gg.transform.position = bandit.transform.position - bandit.transform.forward * 3;
+            gg.transform.position = Ahead(bandit, -3);
             Udar(gg, bandit.gameObject, 0.9f);
             Assert.Equal(bandit.id, bandit.mertv);
             var knight = Get<II_RICAR>("Knight");
