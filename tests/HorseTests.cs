@@ -20,14 +20,6 @@ namespace Tests
             return gg;
         }
 
-        static void HoldPodbor()
-        {
-            Input.Hold("Podbor");
-            EngineHost.Seconds(0.6f);
-            Input.Release("Podbor");
-            EngineHost.Seconds(0.6f);
-        }
-
         static float Travel(GameObject horse, float seconds)
         {
             Vector3 from = horse.transform.position;

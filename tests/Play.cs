@@ -28,6 +28,15 @@ namespace Tests
             EngineHost.Frames(2);
         }
 
+        /// <summary>Holds Podbor half a second (mounts or gets off the horse) and lets go.</summary>
+        protected static void HoldPodbor()
+        {
+            Input.Hold("Podbor");
+            EngineHost.Seconds(0.6f);
+            Input.Release("Podbor");
+            EngineHost.Seconds(0.6f);
+        }
+
         protected static T Get<T>(string name) => EngineHost.Get(name).GetComponent<T>();
 
         /// <summary>New game from the menu, as a player would; returns the player once the intro has

@@ -39,10 +39,11 @@ namespace Tests
             Take(gg, GameScene.ItemsAt + new Vector3(-8.7f, 0, 0));
             gg.transform.position = horse.transform.position + Vector3.right;
             gg.HP = 0.3f;
-            EngineHost.Seconds(1);
+            HoldPodbor();
             float time2 = sky.currentTime, bandit2 = EngineHost.Get("Bandit").transform.eulerAngles.y;
             Vector3 horse2 = horse.transform.position;
             Press("Savesd");
+            HoldPodbor();
 
             // The blows lock the player on its foe until Podbor.
             var bandit = Get<II_BANDIT>("Bandit");
@@ -97,7 +98,7 @@ namespace Tests
             Restart();
 
             gg = Load("2s");
-            Assert.Equal(horse2.x + 1, gg.transform.position.x, 2);
+            Assert.Equal(horse2.x, gg.transform.position.x, 2);
             Assert.Equal(0.3f, gg.HP, 3);
             Assert.InRange(Get<Changehoursofday>("Sun").currentTime - time2, 0f, 0.01f);
             Assert.False(EngineHost.Get("HerbLeaves").activeSelf);
@@ -106,8 +107,11 @@ namespace Tests
             Assert.True(EngineHost.Get("Bandit").activeSelf);
             Assert.Equal(1f, Get<II_RICAR>("Knight").HP, 3);
             Assert.Equal(horse2.x, EngineHost.Get("Horse").transform.position.x, 1);
-            Assert.False(EngineHost.Get("Horse").GetComponent<Smertlosh>().umer, "saved beside the horse, it comes back alive");
+            Assert.False(EngineHost.Get("Horse").GetComponent<Smertlosh>().umer, "saved on the horse, it comes back alive");
             Assert.Equal(bandit2, EngineHost.Get("Bandit").transform.eulerAngles.y, 1);
+            Input.SetAxis("Vertical", 1);
+            EngineHost.Seconds(1);
+            Assert.True(EngineHost.Get("Horse").transform.position.z - horse2.z > 3, "saved riding, the rider rides on");
         }
     }
 }

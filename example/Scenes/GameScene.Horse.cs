@@ -13,11 +13,13 @@ namespace Example.Scenes
         static partial void HorseAndRider()
         {
             var gg = Player.GetComponent<gg_anim>();
-            // The rider's layer (2): mounting leads to the walking blend tree, Gallop to the other,
-            // getting off or thrown back to rest; the riding trees carry no root motion of their own.
+            // The rider's layer (2): mounting (or a ride loaded from a save, szal) leads to the walking
+            // blend tree, Gallop to the other, getting off or thrown back to rest; the riding trees
+            // carry no root motion of their own.
             PlayerController.Transition(null, "Geton", true, "Blend Tree", 2).Transition(null, "Getons", true, "Blend Tree", 2)
                 .Transition("Blend Tree", "Gallop", true, "Blend Tree 0", 2).Transition("Blend Tree 0", "Gallop", false, "Blend Tree", 2)
-                .Transition(null, "Getoff", true, "New State", 2).Transition(null, "slosh", true, "New State", 2);
+                .Transition(null, "Getoff", true, "New State", 2).Transition(null, "slosh", true, "New State", 2)
+                .Transition(null, "szal", true, "Blend Tree", 2);
             var walk = PlayerController.rootMotion;
             PlayerController.rootMotion = a => Riding(a) || walk == null ? Vector3.zero : walk(a);
             Player.GetComponent<Animator>().Play("New State", 2);
