@@ -271,7 +271,7 @@ namespace UnityEngine
         Shader() { }
 
         /// <summary>The shaders the build holds: those the project's scripts and scenes ask for.</summary>
-        static readonly HashSet<string> built = new HashSet<string> { "Standard", "Diffuse", "Skybox/Blended", "LowPolyWater/Standard", "Hidden/MotionBlurWheel" };
+        static readonly HashSet<string> built = new HashSet<string> { "Standard", "Diffuse", "Skybox/Blended", "LowPolyWater/Standard", "Hidden/MotionBlurWheel", "Custom/Grass" };
 
         /// <summary>A shader the build holds is found (the same one per name); any other name gives null.</summary>
         public static Shader Find(string name)
