@@ -107,6 +107,26 @@ namespace Tests
         }
 
         [Fact]
+        public void ARiderThrownWhileMovingGetsUpAndWalks()
+        {
+            var gg = AtTheHorse(out _);
+            HoldPodbor();
+            Input.SetAxis("Vertical", 1);
+            EngineHost.Seconds(0.5f);
+            HoldPodbor();
+            Input.SetAxis("Vertical", 0);
+            Assert.False(gg.horse);
+            Assert.True(gg.padau);
+            Assert.True(EngineHost.Until(() => !gg.padau, 300));
+            Assert.True(gg.cc.enabled);
+            EngineHost.Seconds(1.5f);
+            Vector3 from = gg.transform.position;
+            Input.SetAxis("Vertical", 1);
+            EngineHost.Seconds(1);
+            Assert.True(Vector3.Distance(from, gg.transform.position) > 1f);
+        }
+
+        [Fact]
         public void AHorseRiddenIntoTheLakeDrowns()
         {
             AtTheHorse(out var horse, Example.Scenes.GameScene.Lake + new Vector3(0, 0, -12));

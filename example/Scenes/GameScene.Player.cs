@@ -108,8 +108,8 @@ namespace Example.Scenes
         }
 
         /// <summary>What the fights need: the lock-on, the skeleton hitbox that takes blows while the
-        /// controller is off, a ragdoll limb that arrows stick in, and two training dummies on the
-        /// enemy layer.</summary>
+        /// controller is off, the ragdoll's hips and a limb that arrows stick in, and two training
+        /// dummies on the enemy layer.</summary>
         static void Combat(gg_anim gg, GameObject rig)
         {
             var lockOn = Add<TargetSystem>("TargetSystem");
@@ -125,6 +125,13 @@ namespace Example.Scenes
             gg.kost.AddComponent<player>();
             Body<BoxCollider>(gg.kost).size = new Vector3(0.5f, 1.7f, 0.5f);
             gg.kost.AddComponent<Dopdatch>().player = Player;
+
+            // The ragdoll's body: the hips, a pelvis box that Ragdollian lets fall when the animator stops.
+            var pelvis = Body<BoxCollider>(gg.Hips.gameObject);
+            pelvis.size = new Vector3(0.35f, 0.25f, 0.25f);
+            var body = pelvis.gameObject.AddComponent<Ragdollian>();
+            body.vr = Player;
+            body.player = body.cube = true;
 
             var limb = Player.transform.GetChild(7).gameObject;
             Body<CapsuleCollider>(limb);

@@ -44,15 +44,21 @@ namespace Example.Scenes
             return list;
         }
 
-        /// <summary>The player's hard fall in its controller: the fall clip holds the body flat on its face
-        /// (the hips low, pitched forward), so a landing that ends the animation leaves it lying; the
-        /// get-ups of layer 11 play once.</summary>
+        /// <summary>The player's hard fall in its controller: the fall clip and the lying state (Downs) hold
+        /// the body flat on its face (the hips low, pitched forward), so a landing or a throw that ends the
+        /// animation leaves it lying; the get-ups of layer 11 play once.</summary>
         public static void LieFlat(RuntimeAnimatorController controller)
         {
-            var fall = Array.Find(controller.animationClips, c => c.name == "Fall");
-            fall.SetCurve("Hips", typeof(Transform), "localPosition.y", new AnimationCurve(new Keyframe(0, 0.2f)));
-            fall.SetCurve("Hips", typeof(Transform), "localEulerAngles.x", new AnimationCurve(new Keyframe(0, 80)));
-            controller.AddClip(new AnimationClip("getting_up", 1.5f)).AddClip(new AnimationClip("getup_A", 1.5f));
+            var down = new AnimationClip("Downs", 1, true);
+            foreach (var clip in new[] { Array.Find(controller.animationClips, c => c.name == "Fall"), down })
+            {
+                clip.SetCurve("Hips", typeof(Transform), "localPosition.x", new AnimationCurve(new Keyframe(0, 0)));
+                clip.SetCurve("Hips", typeof(Transform), "localPosition.y", new AnimationCurve(new Keyframe(0, 0.2f)));
+                clip.SetCurve("Hips", typeof(Transform), "localPosition.z", new AnimationCurve(new Keyframe(0, 0)));
+                clip.SetCurve("Hips", typeof(Transform), "localEulerAngles.x", new AnimationCurve(new Keyframe(0, 80)));
+            }
+            controller.AddClip(down).AddClip(new AnimationClip("getting_up", 1.5f)).AddClip(new AnimationClip("getup_A", 1.5f))
+                .Transition(null, "Downs", true, "Downs").Transition("Downs", "Downs", false, "Idle");
         }
 
         /// <summary>Silent clips standing in for the sounds (missing art is a blank placeholder).</summary>
