@@ -16,6 +16,7 @@ public class AutoConnect : MonoBehaviour
     void Start()
     {
         manager = GetComponent<NetworkManager>();
+        isEditor = Application.isEditor;
     }
 
     void Update()

@@ -106,8 +106,8 @@ public class Cave : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Both the tag and the name must match. Enter and exit both write ss into moj, so these
-    /// handlers never flip it themselves.
+    /// Both the tag and the name must match. Enter writes ss into moj, so a cave with ss holds the
+    /// sky while the camera is inside; exit clears moj, so the sky moves again outside.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
@@ -125,7 +125,7 @@ public class Cave : MonoBehaviour {
         {
             sv.SetActive(false);
             sol.GetComponent<Light>().enabled = true;
-            sol.GetComponent<Changehoursofday>().moj = ss;
+            sol.GetComponent<Changehoursofday>().moj = false;
         }
 
     }

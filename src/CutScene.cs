@@ -286,7 +286,7 @@ public class CutScene : MonoBehaviour
                         pap.SetActive(true);
                         transform.parent = parent;
                         transform.localPosition = new Vector3(0f, 0f, -3.3434f);
-                        transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+                        transform.localRotation = Quaternion.identity;
                         // Start clears this key on the next run and rebuilds it from
                         // Start1:/Start2:.
                         PlayerPrefs.SetInt("Start:", 1);

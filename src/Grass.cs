@@ -59,7 +59,7 @@ public class Grass : MonoBehaviour {
 			GetComponent<FixedJoint> ().connectedBody =Drgrass;
 			Drgrasss.GetComponent<Rigidbody>().isKinematic=false;
 			Drgrasss.GetComponent<BoxCollider>().isTrigger = false;
-			transform.rotation= new Quaternion(0.0f,0.0f,0.0f,0.0f);
+			transform.rotation= Quaternion.identity;
 			// Puts the grass back at the position saved in Start.
 			transform.position= new Vector3(x,y,z);
 				

@@ -569,8 +569,8 @@ public class Horse : MonoBehaviour
 
 
                     // Restoring a mounted save re-parents the rider, turns off its
-                    // CharacterController and FootIK, and hides dr. It then sets srobi so the load
-                    // runs only once.
+                    // CharacterController and FootIK, and hides dr. Either way srobi is then set so
+                    // the load runs only once.
                     if (zalez == 1)
                     {
                         player.GetComponent<Animator>().SetTrigger("szal");
@@ -580,8 +580,8 @@ public class Horse : MonoBehaviour
                         player.transform.parent = horse.transform;
                         dr.SetActive(false);
                         icon.SetActive(false);
-                        srobi = true;
                     }
+                    srobi = true;
                 }
 
                 if (PlayerPrefs.GetInt("Najato1:") == 1 && !srobi)
@@ -628,8 +628,8 @@ public class Horse : MonoBehaviour
                         player.transform.parent = horse.transform;
                         dr.SetActive(false);
                         icon.SetActive(false);
-                        srobi = true;
                     }
+                    srobi = true;
                 }
 
                 // While jumping with a rider and not falling, the horse is pushed forward 10 units

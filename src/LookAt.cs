@@ -12,7 +12,11 @@ void Update () {
 	if (camera == null)
 	{
 	// Searches by name only while no camera is assigned, so the lookup stops once one is found.
-	camera = GameObject.Find("MainCamera").transform;
+	GameObject found = GameObject.Find("MainCamera");
+	if (found != null)
+	{
+	camera = found.transform;
+	}
 	}
 
 	if ((camera != null) && (camera.gameObject.activeInHierarchy))

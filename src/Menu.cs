@@ -345,7 +345,7 @@ public class Menu : MonoBehaviour
             changings -= Time.deltaTime;
             if (changings <= 0)
             {
-                if (chang == 1)
+                if (chang == 2)
                 {
                     PlayerPrefs.SetInt("Lan:", 2);
                     Lang[2].SetActive(true);
@@ -353,7 +353,7 @@ public class Menu : MonoBehaviour
                     changing = false;
                 }
 
-                if (chang == 2)
+                if (chang == 1)
                 {
                     PlayerPrefs.SetInt("Lan:", 1);
                     Lang[1].SetActive(true);

@@ -56,13 +56,17 @@ public class SkinnedMeshCombiners : MonoBehaviour {
                     if (smr.material.mainTexture != null){
                         textures.Add(smr.GetComponent<Renderer>().material.mainTexture as Texture2D);
                     }
+                    else {
+                        // A white stand-in keeps one atlas rect per renderer.
+                        textures.Add(Texture2D.whiteTexture);
+                    }
                     // create a CombineInstance
                     var ci = new CombineInstance();
                     ci.mesh = smr.sharedMesh;
                     // Stores this renderer's vertex count. The UV loop uses it to know where the
                     // next atlas rect starts.
                     vertOffsets[i] = ci.mesh.vertexCount;
-                    ci.transform = smr.transform.localToWorldMatrix;
+                    ci.transform = transform.worldToLocalMatrix * smr.transform.localToWorldMatrix;
                     combineList.Add(ci);
                     // destroy
                     Destroy(smr.gameObject);
@@ -72,7 +76,7 @@ public class SkinnedMeshCombiners : MonoBehaviour {
 				var bindPoses = new List<Matrix4x4>();
 
 				for (int b = 0; b < boneList.Count; b++) {
-					bindPoses.Add(boneList[b].worldToLocalMatrix * transform.worldToLocalMatrix);
+					bindPoses.Add(boneList[b].worldToLocalMatrix * transform.localToWorldMatrix);
 				}
  
 // combine instances
@@ -80,7 +84,7 @@ public class SkinnedMeshCombiners : MonoBehaviour {
 
 					newRenderer.sharedMesh = new Mesh();
 					// Merges all submeshes into one and applies each CombineInstance matrix, so
-					// vertices end up in world space.
+					// vertices end up in this object's local space.
 					newRenderer.sharedMesh.CombineMeshes(combineList.ToArray(), true, true);
 					// combine textures
 					var tex = new Texture2D(128, 128);

@@ -65,7 +65,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CavesLightThemselvesAndOneHoldsTheSkyWhileTheCameraIsInside()
+        public void CavesLightThemselvesAndHoldTheSkyWhileTheCameraIsInside()
         {
             EnterGame();
             var camera = EngineHost.Get("MainCamera").transform;
@@ -76,10 +76,12 @@ namespace Tests
             Assert.True(EngineHost.Get("CaveLight").activeSelf);
             Assert.False(Get<Light>("Sun").enabled);
             Assert.Equal(0.75f * 2f, Get<Light>("CaveLight").intensity);
+            Assert.True(Day.moj);
             cave.position = away;
             EngineHost.Frames(3);
             Assert.False(EngineHost.Get("CaveLight").activeSelf);
             Assert.True(Get<Light>("Sun").enabled);
+            Assert.False(Day.moj);
 
             var grotto = EngineHost.Get("Grotto").transform;
             away = grotto.position;

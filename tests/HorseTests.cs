@@ -71,6 +71,21 @@ namespace Tests
         }
 
         [Fact]
+        public void AHorseSavedStandingIsMountedRightAfterLoading()
+        {
+            AtTheHorse(out _);
+            Press("Saves");
+            Press("Quitvm");
+            Assert.True(EngineHost.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == Example.Scenes.MenuScene.Index, 200));
+            Press("1s");
+            Assert.True(EngineHost.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == Example.Scenes.GameScene.Index, 300));
+            EngineHost.Frames(5);
+            HoldPodbor();
+            Assert.True(Get<gg_anim>("GGs").horse);
+            Assert.Equal(1, Get<Horse>("HorseLeft").zalez);
+        }
+
+        [Fact]
         public void RiddenHorseStopsAtAnObstacle()
         {
             var gg = AtTheHorse(out var horse);

@@ -44,6 +44,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ALaterPressSwitchesToThatLanguage()
+        {
+            Press("Rus");
+            EngineHost.Seconds(0.5f);
+            Press("Eng");
+            EngineHost.Seconds(0.5f);
+            Assert.Equal(2, PlayerPrefs.GetInt("Lan:"));
+            Assert.Equal("Play", Get<Text>("Title").text);
+            Press("Rus");
+            EngineHost.Seconds(0.5f);
+            Assert.Equal(1, PlayerPrefs.GetInt("Lan:"));
+            Assert.Equal("Играть", Get<Text>("Title").text);
+        }
+
+        [Fact]
         public void LowPresetTurnsGrassOffAndRemovesItOnTheNextStart()
         {
             Press("Ultra");

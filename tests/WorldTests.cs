@@ -128,9 +128,14 @@ namespace Tests
             Assert.Equal(8, mesh.vertexCount);
             Assert.Equal(new[] { "Spine", "Neck" }, villager.bones.Select(b => b.name));
             Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 1, 1 }, mesh.boneWeights.Select(w => w.boneIndex0));
-            // Each part's vertices map into its own half of the atlas.
-            Assert.Equal(new[] { 0, 0.5f, 0, 0.5f, 0.5f, 1, 0.5f, 1 }, mesh.uv.Select(u => u.x));
+            // Each part's vertices map into its own rect of the atlas, the untextured head into a white one.
+            Assert.Equal(new[] { 0, 0.5f, 0, 0.5f, 0.5f, 0.53125f, 0.5f, 0.53125f }, mesh.uv.Select(u => u.x));
             Assert.Equal(128, villager.sharedMaterial.mainTexture.width);
+            // At rest the joined mesh is skinned where its parts stood.
+            var baked = new Mesh();
+            villager.BakeMesh(baked);
+            Vector3[] quad = { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(1, 1, 0) };
+            Assert.All(baked.vertices.Zip(quad.Concat(quad)), p => Assert.True(Vector3.Distance(p.First, p.Second) < 0.001f, p.ToString()));
         }
 
         [Fact]

@@ -26,13 +26,15 @@ namespace Example.Scenes
             moon.AddComponent<Moonas>().moos = Obj("MoonDisc", moon.transform, false);
             day.moon = moon.transform;
 
-            // Caves far from the start: lit by their own light when the camera is inside.
+            // Caves far from the start: lit by their own light when the camera is inside, and each
+            // holds the sky while it is.
             var cave = Add<BoxCollider>("Cave");
             cave.isTrigger = true;
             cave.size = new Vector3(10, 6, 10);
             cave.transform.position = new Vector3(80, 3, 80);
             var c = cave.gameObject.AddComponent<Cave>();
             c.sol = sun;
+            c.ss = true;
             c.sv = Obj("CaveLight", cave.transform, false);
             c.sv.AddComponent<Light>().intensity = 2f;
             var grotto = Add<BoxCollider>("Grotto");

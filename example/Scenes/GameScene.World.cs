@@ -79,7 +79,8 @@ namespace Example.Scenes
             GameObject.FindWithTag("MainCamera").AddComponent<EnableCameraDepthInForward>();
 
             // Meshes: a barrel that falls from a cart (Smyatie dents it), a villager of two skinned
-            // parts (SkinnedMeshCombiners joins them) and a banner whose pose is baked (Skinnedmeshrend).
+            // parts, its head untextured (SkinnedMeshCombiners joins them where they stand) and a
+            // banner whose pose is baked (Skinnedmeshrend).
             var barrel = Obj("Barrel");
             barrel.transform.position = WorldAt + new Vector3(-5, 3, 5);
             var barrelMesh = WorldMesh("Barrel", true);
@@ -88,8 +89,10 @@ namespace Example.Scenes
             barrel.AddComponent<Rigidbody>();
             barrel.AddComponent<Smyatie>();
             var villager = Obj("Villager");
+            villager.transform.position = WorldAt + new Vector3(-3, 0, 6);
+            villager.transform.rotation = Quaternion.Euler(0, 90, 0);
             SkinnedPart("Body", villager.transform, "Spine");
-            SkinnedPart("Head", villager.transform, "Neck");
+            SkinnedPart("Head", villager.transform, "Neck").sharedMaterial.mainTexture = null;
             villager.AddComponent<SkinnedMeshCombiners>();
             var banner = Obj("Banner");
             banner.transform.position = WorldAt + new Vector3(-8, 0, 2);

@@ -53,6 +53,8 @@ namespace UnityEngine
         public static int targetFrameRate = -1;
         public static bool runInBackground;
         public static bool isPlaying => true;
+        /// <summary>The stand-in runs as a build, not in the editor.</summary>
+        public static bool isEditor => false;
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static string persistentDataPath => Path.GetDirectoryName(Path.GetFullPath(PlayerPrefs.FilePath));
         /// <summary>Set by Quit (recorded, not acted on).</summary>

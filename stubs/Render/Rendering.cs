@@ -333,6 +333,8 @@ namespace UnityEngine
     {
         Texture2D() : this(1, 1) { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        /// <summary>A small all-white texture (4x4), as Unity's.</summary>
+        public static Texture2D whiteTexture { get; } = new Texture2D(4, 4) { name = "UnityWhite" };
 
         /// <summary>Shelf packing in list order: the atlas becomes the smallest power-of-two size
         /// that holds them all (at most maximumAtlasSize); returns each texture's rect in 0..1 units.</summary>
