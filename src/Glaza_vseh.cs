@@ -19,12 +19,16 @@ public class Glaza_vseh : MonoBehaviour {
 				if(other){
 					if(kn.Count>0){
 					for(int i=0;i<kn.Count;i++){
-						// A tracked object whose Animator is disabled is dropped, and tracking
-						// stops.
+						// A tracked object whose Animator is disabled is dropped; when it was the
+						// enemy, the enemy is cleared, and tracking stops once nobody is listed.
 						if(!kn[i].GetComponent<Animator>().enabled){
-							kn.Remove(kn[i]); 
-							gons=0;
-							GetComponent<Glaza_vseh>().enabled=false;
+							if(kn[i]==enemy){
+								enemy=null;
+								gons=0;
+							}
+							kn.Remove(kn[i--]); 
+							if(kn.Count==0)
+								GetComponent<Glaza_vseh>().enabled=false;
 						}
 					}
 				}
@@ -35,7 +39,7 @@ public class Glaza_vseh : MonoBehaviour {
 		}
 	}
 	void OnTriggerEnter ( Collider other){
-		if(other){
+		if(this.other){
 		if(other.tag=="Bandit"){
 		// Only the first Bandit or Knight seen becomes enemy. Later ones are only added to kn.
 		if(other.gameObject.CompareTag("Bandit")&&enemy==null){
@@ -65,15 +69,15 @@ public class Glaza_vseh : MonoBehaviour {
 		}
 		}
 		void OnTriggerExit ( Collider other){
-		if(other){
+		if(this.other){
 		if(other.tag=="Bandit"){
 		if(kn.Count>0){
 			for(int i=0;i<kn.Count;i++){
 				if(kn[i]==other.gameObject){
-					// When the current enemy leaves, enemy is moved to the first entry in kn.
+					// When the current enemy leaves, enemy is moved to the first other entry in kn.
 					if(kn[i]==enemy&&kn[i].tag=="Bandit"){
-						enemy=kn[0];
-						enemies=kn[0].gameObject.transform;
+						enemy=kn[i==0&&kn.Count>1?1:0];
+						enemies=enemy.transform;
 					}
 								kn.Remove(kn[i]);
 							}
@@ -92,8 +96,8 @@ public class Glaza_vseh : MonoBehaviour {
 			for (int i=0;i<kn.Count;i++){
 				if(kn[i]==other.gameObject&&kn[i].tag=="Knight"){
 				if(kn[i]==enemy){
-					enemy=kn[0];
-					enemies=kn[0].gameObject.transform;
+					enemy=kn[i==0&&kn.Count>1?1:0];
+					enemies=enemy.transform;
 				}
 				kn.Remove(kn[i]);
 				}

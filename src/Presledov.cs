@@ -10,13 +10,14 @@ public class Presledov : MonoBehaviour {
     void Start () {
 		// Bandos.Luchnik chooses the archer AI (II_LUCHNIK) or the bandit AI (II_BANDIT). Every
 		// check below is doubled on that flag.
-		if(vrag.GetComponent<Bandos>().Luchnik == false)
+		if(vrag == null || vrag.GetComponent<Bandos>().Luchnik == false)
         {
             // A dead enemy, where mertv is not 0, makes the marker pointless, so it removes
             // itself.
             if (vrag == null || vrag.GetComponent<II_BANDIT>().mertv != 0)
             {
                 Destroy(gameObject);
+                return;
             }
         }
         if (vrag.GetComponent<Bandos>().Luchnik == true)
@@ -29,11 +30,12 @@ public class Presledov : MonoBehaviour {
     }
 	
 	void Update () {
-        if (vrag.GetComponent<Bandos>().Luchnik == false)
+        if (vrag == null || vrag.GetComponent<Bandos>().Luchnik == false)
         {
             if (vrag == null || vrag.GetComponent<II_BANDIT>().mertv != 0)
             {
                 Destroy(gameObject);
+                return;
             }
         }
         if (vrag.GetComponent<Bandos>().Luchnik == true)
@@ -41,6 +43,7 @@ public class Presledov : MonoBehaviour {
             if (vrag == null || vrag.GetComponent<II_LUCHNIK>().mertv != 0)
             {
                 Destroy(gameObject);
+                return;
             }
         }
         if (vrag.GetComponent<Bandos>().Luchnik == false)
@@ -53,6 +56,7 @@ public class Presledov : MonoBehaviour {
                 vrag.GetComponent<II_BANDIT>().target = null;
                 Destroy(gameObject);
                 vrag.GetComponent<NavMeshAgent>().enabled = false;
+                return;
             }
         }
         if (vrag.GetComponent<Bandos>().Luchnik == true)
@@ -63,10 +67,11 @@ public class Presledov : MonoBehaviour {
                 vrag.GetComponent<II_LUCHNIK>().target = null;
                 Destroy(gameObject);
                 vrag.GetComponent<NavMeshAgent>().enabled = false;
+                return;
             }
         }
-        // Re-applied every frame so the enemy keeps heading here. Destroy takes effect at the end
-        // of the frame, so this still runs in the same frame as the checks above.
+        // Re-applied every frame so the enemy keeps heading here, until one of the exits above
+        // fires.
         if (vrag.GetComponent<Bandos>().Luchnik == false)
         {
             vrag.GetComponent<II_BANDIT>().target = this.gameObject;

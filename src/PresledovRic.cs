@@ -17,7 +17,8 @@ public class PresledovRic : MonoBehaviour {
         if (vrag == null || vrag.GetComponent<II_RICAR>().mertv1 != 0)
         {
             Destroy(gameObject);
-            vrag.GetComponent<NavMeshAgent>().enabled = false;
+            if (vrag != null) vrag.GetComponent<NavMeshAgent>().enabled = false;
+            return;
         }
         // The chase also ends when vto is true, besides the enemy having a target of its own.
         if (vrag.GetComponent<II_RICAR>().vragi != -1 || vrag.GetComponent<II_RICAR>().vto == true)
@@ -26,6 +27,7 @@ public class PresledovRic : MonoBehaviour {
             vrag.GetComponent<II_RICAR>().target = null;
             Destroy(gameObject);
             vrag.GetComponent<NavMeshAgent>().enabled = false;
+            return;
         }
 
         // Re-applied every frame, so the knight keeps moving to the marker until one of the exits

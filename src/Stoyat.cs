@@ -13,9 +13,9 @@ public class Stoyat : MonoBehaviour {
 			// An entry is dropped when it is inactive, is this object's parent (the ridden horse
 			// itself, on layer 13) or is an arrow; obstacles stay.
 			if (!ssd [i].activeInHierarchy || ssd [i].gameObject == transform.parent.gameObject || ssd [i].name == "arrow(Clone)") {
-				// Removing inside a forward loop shifts later items down, so the item right after
-				// a removed one is skipped until the next frame.
-				ssd.Remove (ssd [i]);
+				// Removing inside a forward loop shifts later items down; the index steps back so
+				// the item after a removed one is checked too.
+				ssd.Remove (ssd [i--]);
 			}
 		}
 		if (ssd.Count != 0) {
@@ -49,10 +49,9 @@ public class Stoyat : MonoBehaviour {
 		if (other.gameObject.layer == 10 || other.gameObject.layer == 12 || other.gameObject.layer == 13 || other.gameObject.layer == 14) {
 			for (int i = 0; i < ssd.Count; i++) {
 				
-				// Each match is removed, but an adjacent duplicate can be skipped because of the
-				// index shift.
+				// Each match is removed, duplicates too: the index steps back after a removal.
 				if (other.gameObject == ssd [i]) {
-					ssd.Remove (ssd [i]);
+					ssd.Remove (ssd [i--]);
 
 				}
 

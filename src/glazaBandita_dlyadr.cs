@@ -35,13 +35,18 @@ public class glazaBandita_dlyadr : MonoBehaviour
         {
             for (int i = 0; i < kn.Count; i++)
             {
-                // A knight whose Animator is off is dropped and the script switches off, even if
-                // other knights are still listed.
+                // A knight whose Animator is off is dropped; when it was the target, the target is
+                // cleared, and the script switches off once nobody is listed.
                 if (kn[i].GetComponent<Animator>().enabled == false)
                 {
-                    kn.Remove(kn[i]);
-                    gons = 0;
-                    GetComponent<glazaBandita_dlyadr>().enabled = false;
+                    if (kn[i] == knight)
+                    {
+                        knight = null;
+                        gons = 0;
+                    }
+                    kn.Remove(kn[i--]);
+                    if (kn.Count == 0)
+                        GetComponent<glazaBandita_dlyadr>().enabled = false;
                 }
             }
         }
@@ -96,13 +101,12 @@ public class glazaBandita_dlyadr : MonoBehaviour
                 {
                     if (kn[i] == (other.gameObject))
                     {
-                        // When the target leaves, kn[0] takes over, which may be the leaving
-                        // knight itself if it was first; it is then removed and knight may still
-                        // point at it.
+                        // When the target leaves, the first other knight listed takes over (the
+                        // leaving one itself when it is alone; the target is then cleared below).
                         if (kn[i] == knight)
                         {
-                            knight = kn[0];
-                            knights = kn[0].gameObject.transform;
+                            knight = kn[i == 0 && kn.Count > 1 ? 1 : 0];
+                            knights = knight.transform;
                         }
                         kn.Remove(kn[i]);
                     }

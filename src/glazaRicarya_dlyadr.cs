@@ -35,13 +35,18 @@ public class glazaRicarya_dlyadr : MonoBehaviour
         {
             for (int i = 0; i < kn.Count; i++)
             {
-                // A bandit whose Animator is off is dropped and the script switches off, even if
-                // other bandits are still listed.
+                // A bandit whose Animator is off is dropped; when it was the target, the target is
+                // cleared, and the script switches off once nobody is listed.
                 if (kn[i].GetComponent<Animator>().enabled == false)
                 {
-                    kn.Remove(kn[i]);
-                    gons = 0;
-                    GetComponent<glazaRicarya_dlyadr>().enabled = false;
+                    if (kn[i] == bandit)
+                    {
+                        bandit = null;
+                        gons = 0;
+                    }
+                    kn.Remove(kn[i--]);
+                    if (kn.Count == 0)
+                        GetComponent<glazaRicarya_dlyadr>().enabled = false;
                 }
             }
         }
@@ -96,12 +101,12 @@ public class glazaRicarya_dlyadr : MonoBehaviour
                 {
                     if (kn[i] == (other.gameObject))
                     {
-                        // When the target leaves, kn[0] takes over, which may be the leaving
-                        // bandit itself if it was first.
+                        // When the target leaves, the first other bandit listed takes over (the
+                        // leaving one itself when it is alone; the target is then cleared below).
                         if (kn[i] == bandit)
                         {
-                            bandit = kn[0];
-                            bandits = kn[0].gameObject.transform;
+                            bandit = kn[i == 0 && kn.Count > 1 ? 1 : 0];
+                            bandits = bandit.transform;
                         }
                         kn.Remove(kn[i]);
                     }

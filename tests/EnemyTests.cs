@@ -237,5 +237,56 @@ namespace Tests
             Assert.Equal(1, eyes.gons);
             Assert.True(eyes.enabled);
         }
+
+        /// <summary>The bandit walks into the bear's eyes, which watch for the player alone.</summary>
+        [Fact]
+        public void BearEyesWatchingForThePlayerIgnoreABandit()
+        {
+            Begin();
+            var bear = Get<II_Bear>("Bear");
+            var bandit = Get<II_BANDIT>("Bandit");
+            bandit.GetComponent<NavMeshAgent>().Warp(bear.transform.position + bear.transform.forward * 5);
+            EngineHost.Frames(3);
+            var eyes = Get<Glaza_vseh>("BearEyes");
+            Assert.Equal(0, eyes.gons);
+            Assert.Empty(eyes.kn);
+        }
+
+        /// <summary>The bandit enters the knight's eyes, then the archer; the eyes follow the one still in sight.</summary>
+        [Fact]
+        public void KnightEyesTurnToTheArcherWhenTheFirstBanditLeaves()
+        {
+            Begin();
+            var knight = Get<II_RICAR>("Knight");
+            var bandit = Get<II_BANDIT>("Bandit");
+            var archer = Get<II_LUCHNIK>("Archer");
+            bandit.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 6);
+            EngineHost.Frames(2);
+            archer.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 10);
+            EngineHost.Frames(2);
+            bandit.GetComponent<NavMeshAgent>().Warp(bandit.pat[0].transform.position);
+            EngineHost.Frames(2);
+            Assert.Equal(archer.gameObject, knight.cube3.GetComponent<glazaRicarya_dlyadr>().bandit);
+        }
+
+        /// <summary>The bandit enters the knight's eyes, then the archer, who is killed: the knight fights the bandit on.</summary>
+        [Fact]
+        public void KnightFightsTheBanditOnWhenAnArcherBesideIsKilled()
+        {
+            var gg = Begin();
+            var knight = Get<II_RICAR>("Knight");
+            var bandit = Get<II_BANDIT>("Bandit");
+            var archer = Get<II_LUCHNIK>("Archer");
+            bandit.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 6);
+            EngineHost.Frames(2);
+            archer.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 10);
+            Assert.True(EngineHost.Until(() => knight.vragi == 1, 50));
+            archer.HP = 0.01f;
+            Udar(gg, archer.gameObject, 0.9f);
+            Assert.Equal(archer.id, archer.mertv);
+            Assert.Equal(1, knight.cube3.GetComponent<glazaRicarya_dlyadr>().gons);
+            Assert.Equal(1, knight.vragi);
+            Assert.Equal(bandit.gameObject, knight.target);
+        }
     }
 }
