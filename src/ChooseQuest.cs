@@ -10,7 +10,7 @@ public class ChooseQuest : MonoBehaviour
     public GameObject control;
 	public Color[] col;
 
-	void Update ()
+	void Start ()
     {
         GetComponent<Button>().onClick.AddListener(OnClick);
     }

@@ -40,6 +40,15 @@ public class Opredpredm : MonoBehaviour
 					// Flipping listed right after each move lets the next branch only refresh the
 					// id, so each frame moves an entry once at most.
 					player.GetComponent<gg_anim>().lists.Remove(player.GetComponent<gg_anim>().lists[bil]);
+					// The entries after it in lists move up one, and this one is now the last of list.
+					foreach (Opredpredm other in FindObjectsOfType<Opredpredm>())
+					{
+						if (other.yachn && other.listed && other.bil > bil)
+						{
+							other.bil--;
+						}
+					}
+					bil = player.GetComponent<gg_anim>().list.Count - 1;
 					listed = false;
 				}
 				if (!listed && player.GetComponent<gg_anim>().list.Count > bil)
@@ -54,6 +63,15 @@ public class Opredpredm : MonoBehaviour
 					player.GetComponent<gg_anim>().list[bil].id = id;
 					player.GetComponent<gg_anim>().lists.Add(player.GetComponent<gg_anim>().list[bil]);
 					player.GetComponent<gg_anim>().list.Remove(player.GetComponent<gg_anim>().list[bil]);
+					// The entries after it in list move up one, and this one is now the last of lists.
+					foreach (Opredpredm other in FindObjectsOfType<Opredpredm>())
+					{
+						if (other.yachn && !other.listed && other.bil > bil)
+						{
+							other.bil--;
+						}
+					}
+					bil = player.GetComponent<gg_anim>().lists.Count - 1;
 					listed = true;
 				}
 				if (listed && player.GetComponent<gg_anim>().lists.Count > bil)

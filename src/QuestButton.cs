@@ -10,7 +10,7 @@ public class QuestButton : MonoBehaviour
     public int number;
     public GameObject controler;
 
-	void Update ()
+	void Start ()
     {
         GetComponent<Button>().onClick.AddListener(OnClick);
     }

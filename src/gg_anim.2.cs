@@ -2280,7 +2280,7 @@ public partial class gg_anim : MonoBehaviour
                 list.Remove(list[vibrch]);
                 vibrch = -1;
                 vibrchs = -1;
-                for (int i = 0; i < Invent.transform.childCount; i++)
+                for (int i = 0; i < Invent.transform.GetChild(0).childCount; i++)
                 {
                     if (Invent.transform.GetChild(0).GetChild(i).childCount > 0 && Invent.transform.GetChild(0).GetChild(i).name != "Panelka")
                     {
@@ -2290,7 +2290,7 @@ public partial class gg_anim : MonoBehaviour
                 int count = list.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    if (Invent.transform.childCount >= i)
+                    if (Invent.transform.GetChild(0).childCount >= i)
                     {
                         if (list[i].id != -1)
                         {
@@ -2339,10 +2339,17 @@ public partial class gg_anim : MonoBehaviour
                 lists.Remove(lists[vibrch]);
                 vibrch = -1;
                 vibrchs = -1;
+                for (int i = 1; i < Invent.transform.GetChild(1).childCount; i++)
+                {
+                    if (Invent.transform.GetChild(1).GetChild(i).childCount > 0)
+                    {
+                        Destroy(Invent.transform.GetChild(1).GetChild(i).GetChild(0).gameObject);
+                    }
+                }
                 int count = lists.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    if (Invent.transform.childCount >= i)
+                    if (Invent.transform.GetChild(1).childCount - 2 >= i)
                     {
                         img = Instantiate(iconka);
                         img.transform.SetParent(Invent.transform.GetChild(1).GetChild(lists[i].id - 34).transform);

@@ -2167,6 +2167,7 @@ public class gg_anims : NetworkBehaviour
                     {
                         lists.Add(list[i]);
                         list.Remove(list[i]);
+                        i--;
                     }
                 }
             }
@@ -2261,11 +2262,11 @@ public class gg_anims : NetworkBehaviour
                                     }
                                 }
 
-                                if (lists.Count > 0 && lists[i].id >= 35)
+                                if (lists.Count > i && lists[i].id >= 35)
                                 {
 
                                     img = Instantiate(iconka);
-                                    img.transform.SetParent(Invent.transform.GetChild(1).GetChild(list[i].id + 1).transform);
+                                    img.transform.SetParent(Invent.transform.GetChild(1).GetChild(lists[i].id - 34).transform);
                                     img.GetComponent<Image>().sprite = Resources.Load<Sprite>(lists[i].Icon);
 
                                     img.GetComponent<Opredpredm>().id = lists[i].id;
@@ -2349,7 +2350,7 @@ public class gg_anims : NetworkBehaviour
                     vibrch = -1;
                     vibrchs = -1;
 
-                    for (int i = 0; i < Invent.transform.childCount; i++)
+                    for (int i = 0; i < Invent.transform.GetChild(0).childCount; i++)
                     {
                         if (Invent.transform.GetChild(0).GetChild(i).transform.childCount > 0 && Invent.transform.GetChild(0).GetChild(i).name != "Panelka")
                         {
@@ -2361,7 +2362,7 @@ public class gg_anims : NetworkBehaviour
 
                     for (int i = 0; i < spisok; i++)
                     {
-                        if (Invent.transform.childCount >= i)
+                        if (Invent.transform.GetChild(0).childCount >= i)
                         {
                             if (list[i].id != -1)
                             {
@@ -2404,22 +2405,30 @@ public class gg_anims : NetworkBehaviour
 
                 if (vibrch != -1 && vibrchs >= 35)
                 {
-                    GameObject gmnew = Instantiate(Resources.Load<GameObject>(list[vibrch].Prefab));
+                    GameObject gmnew = Instantiate(Resources.Load<GameObject>(lists[vibrch].Prefab));
                     gmnew.transform.position = transform.position;
                     GameObject foirj = gmnew.transform.GetChild(0).transform.GetChild(0).gameObject;
                     foirj.GetComponent<podobr_mech>().player = gameObject;
                     foirj.GetComponent<podobr_mech>().objec = mechi;
                     vibr = vibrchs;
 
-                    list.Remove(list[vibrch]);
+                    lists.Remove(lists[vibrch]);
                     vibrch = -1;
                     vibrchs = -1;
+
+                    for (int i = 0; i < Invent.transform.GetChild(0).childCount; i++)
+                    {
+                        if (Invent.transform.GetChild(0).GetChild(i).transform.childCount > 0 && Invent.transform.GetChild(0).GetChild(i).name != "Panelka")
+                        {
+                            Destroy(Invent.transform.GetChild(0).GetChild(i).transform.GetChild(0).gameObject);
+                        }
+                    }
 
                     int spisok = list.Count;
 
                     for (int i = 0; i < spisok; i++)
                     {
-                        if (Invent.transform.childCount >= i)
+                        if (Invent.transform.GetChild(0).childCount >= i)
                         {
                             if (list[i].id != -1)
                             {

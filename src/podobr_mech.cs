@@ -48,6 +48,7 @@ public class podobr_mech : MonoBehaviour {
             if (PlayerPrefs.GetInt("Vzas:" + nomerobj) == 1)
             {
                 Model.SetActive(false);
+                vza = 1;
             }
         }
         else
@@ -57,6 +58,7 @@ public class podobr_mech : MonoBehaviour {
                 if (PlayerPrefs.GetInt("Vza:" + nomerobj) == 1)
                 {
                     Model.SetActive(false);
+                    vza = 1;
                 }
             }
         }

@@ -97,6 +97,53 @@ namespace Tests
             Assert.False(dropped.transform.GetChild(0).GetComponent<MeshRenderer>().enabled);
         }
 
+        static GameObject Icon(string slot) => EngineHost.Get(slot).transform.GetChild(0).gameObject;
+
+        static void Move(string from, string to)
+        {
+            EventSystem.DragAndDrop(Icon(from), EngineHost.Get(to), new Vector2(900, 500));
+            EngineHost.Frames(2);
+        }
+
+        [Fact]
+        public void AnItemTakenToTheHandAndBackKeepsItsNewSlotAndDroppingAnotherLeavesOneIconThere()
+        {
+            var gg = Begin();
+            PickUp(gg, BySword);
+            PickUp(gg, ByTorch);
+            Press("Portfel");
+            EngineHost.Seconds(0.2f);
+            Move("Slot1", "HandSlot");
+            Move("HandSlot", "Slot3");
+            Press("Portfel");
+            EngineHost.Seconds(0.3f);
+            Press("Portfel");
+            EngineHost.Seconds(0.2f);
+            Assert.Equal("Sword", Icon("Slot0").GetComponent<Image>().sprite.name);
+            Assert.Equal("Torch", Icon("Slot3").GetComponent<Image>().sprite.name);
+
+            Icon("Slot0").GetComponent<Button>().onClick.Invoke();
+            Press("Udal");
+            Assert.Equal(1, EngineHost.Get("Slot3").transform.childCount);
+        }
+
+        [Fact]
+        public void AnItemIsDroppedFromTheBeltWhileTheSwordIsInHand()
+        {
+            var gg = Begin();
+            PickUp(gg, BySword);
+            PickUp(gg, ByTorch);
+            Press("Portfel");
+            EngineHost.Seconds(0.2f);
+            Move("Slot0", "HandSlot");
+            Move("Slot1", "BeltSlot");
+            Icon("BeltSlot").GetComponent<Button>().onClick.Invoke();
+            Press("Udal");
+            Assert.NotNull(EngineHost.Get("Torch(Clone)"));
+            Assert.Equal("SwordPickup", gg.lists.Single().name);
+            Assert.Equal(1, EngineHost.Get("HandSlot").transform.childCount);
+        }
+
         [Fact]
         public void HerbIsPickedAndLecHealsWithIt()
         {

@@ -29,8 +29,8 @@ namespace Example.Scenes
             // page's does.
             gg.knpks[0].AddComponent<Vosproizvedvrem>();
 
-            // The inventory: child 0 the bag (slot i holds id i), child 1 a title and the hand slot
-            // (id 35) where a sword is wielded.
+            // The inventory: child 0 the bag (slot i holds id i), child 1 a title, the hand slot
+            // (id 35) where a sword is wielded and a belt slot (id 36).
             gg.Invent.SetActive(false);
             var bag = Obj("Bag", gg.Invent.transform);
             for (int i = 0; i < 6; i++) Slot("Slot" + i, bag.transform, i);
@@ -39,6 +39,7 @@ namespace Example.Scenes
             var hand = Slot("HandSlot", belt.transform, 35).AddComponent<ActiveItem>();
             hand.sword = true;
             hand.player = Player;
+            Slot("BeltSlot", belt.transform, 36);
 
             Item("Sword", null, 1, gg.mechi).transform.position = ItemsAt + new Vector3(0, 0.1f, 0);
             Item("Torch", null, 2, gg.torch).transform.position = ItemsAt + new Vector3(0, 0.1f, -8);
