@@ -25,12 +25,11 @@ public class Dopdatch : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
     if(player.GetComponent<gg_anims>()==false){
-    // Fire damage scales with Level; it uses fixedDeltaTime inside Update, so the loss per second
-    // follows frame rate.
-    if(gg.vogne==true){gg.HP-=Time.fixedDeltaTime/10*gg.Level;}
+    // Fire damage scales with Level: a tenth of Level per second, whatever the frame rate.
+    if(gg.vogne==true){gg.HP-=Time.deltaTime/10*gg.Level;}
    }
    if(player.GetComponent<gg_anims>()==true){
-    if(ggs.vogne==true){ggs.HP-=Time.fixedDeltaTime/10*ggs.Level;}
+    if(ggs.vogne==true){ggs.HP-=Time.deltaTime/10*ggs.Level;}
    }
 	}
   void OnTriggerEnter(Collider other)

@@ -19,8 +19,8 @@ public class Hand : MonoBehaviour {
 			tim-=Time.deltaTime;
 			if(tim<=0){
 				source.Stop();
-				// Random.Range with ints excludes the maximum, so this always picks audio[0].
-				source.PlayOneShot(audio[Random.Range(0,1)],0.15f);
+				// Random.Range with ints excludes the maximum, so this picks any of the clips.
+				source.PlayOneShot(audio[Random.Range(0,audio.Length)],0.15f);
 				tim=tims;
 			}
 		}
@@ -32,7 +32,7 @@ public class Hand : MonoBehaviour {
 			tim-=Time.deltaTime;
 			if(tim<=0){
 				source.Stop();
-				source.PlayOneShot(audio[Random.Range(0,1)],0.15f);
+				source.PlayOneShot(audio[Random.Range(0,audio.Length)],0.15f);
 				tim=tims;
 			}
 		}
@@ -44,7 +44,7 @@ public class Hand : MonoBehaviour {
 		if(other.tag=="Water"&&da==false){
 			da=true;
 			source.Stop();
-			source.PlayOneShot(audio[Random.Range(0,1)],0.15f);
+			source.PlayOneShot(audio[Random.Range(0,audio.Length)],0.15f);
 
 		}
 	}

@@ -60,9 +60,8 @@ if (!player.GetComponent<gg_anims>())
 {
 if (da)
 {
-// Counts down by the fixed step rather than the frame time, so the cooldown length depends on the
-// frame rate.
-timer -= Time.fixedDeltaTime;
+// Counts down by the frame time, so the cooldown lasts the same at any frame rate.
+timer -= Time.deltaTime;
 if (timer <= 0)
 {
 if (player.GetComponent<gg_anim>().uskor == 0)
@@ -112,7 +111,7 @@ if (player.GetComponent<gg_anims>())
 {
 if (da)
 {
-timer -= Time.fixedDeltaTime;
+timer -= Time.deltaTime;
 if (timer <= 0)
 {
 if (player.GetComponent<gg_anims>().uskor == 0)

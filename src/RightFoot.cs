@@ -62,7 +62,7 @@ public class RightFoot : MonoBehaviour
         {
             if (da)
         {
-            timer -= Time.fixedDeltaTime;
+            timer -= Time.deltaTime;
             if (timer <= 0)
             {
                 // The reset follows the animator's uskor: 0 gives the walk interval and 1 the run
@@ -123,7 +123,7 @@ public class RightFoot : MonoBehaviour
         {
             if (da)
         {
-            timer -= Time.fixedDeltaTime;
+            timer -= Time.deltaTime;
             if (timer <= 0)
             {
                 if (player.GetComponent<gg_anims>().uskor == 0)
@@ -183,26 +183,26 @@ public class RightFoot : MonoBehaviour
         if (other.tag == "Grass" && vpeske == true && vvode == false)
         {
                         source.Stop();
-                        // Integer Random.Range excludes its upper bound, so each call here returns
-                        // its lower index: 0 grass, 2 wood, 4 grass on sand, 6 grass in water, 8
-                        // snow.
-                        source.PlayOneShot(audio[Random.Range(4, 5)], 0.15f);
+                        // Integer Random.Range excludes its upper bound, so each call here picks
+                        // one clip of a pair: 0-1 grass, 2-3 wood, 4-5 grass on sand, 6-7 grass in
+                        // water, 8-9 snow.
+                        source.PlayOneShot(audio[Random.Range(4, 6)], 0.15f);
         }
         else if (other.tag == "Grass" && vvode == false)
         {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(0, 1)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(0, 2)], 0.4f);
                     }
                     if (other.tag == "Wood")
         {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(2, 3)], 0.15f);
+                        source.PlayOneShot(audio[Random.Range(2, 4)], 0.15f);
                     }
                     // Snow plays on any contact while vsnegu is set, whatever the tag.
                     if (vsnegu)
         {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(8, 9)], 0.2f);
+                        source.PlayOneShot(audio[Random.Range(8, 10)], 0.2f);
                     }
                     if (other.tag == "Sand")
         {
@@ -220,24 +220,24 @@ public class RightFoot : MonoBehaviour
                     if (other.tag == "Grass" && vpeske == true && vvode == false)
         {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(4, 5)], 0.15f);
+                        source.PlayOneShot(audio[Random.Range(4, 6)], 0.15f);
         }
         else if (other.tag == "Grass" && vvode == false)
         {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(0, 1)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(0, 2)], 0.4f);
                     }
 
                     if (other.tag == "Grass" && vvode == true)
         {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(6, 7)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(6, 8)], 0.4f);
                     }
 
         else if (other.tag == "Grass" && vvode == false)
         {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(0, 1)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(0, 2)], 0.4f);
                     }
         }
         // Player steps require rab, dvig == 1 and mojno, and most also require prisel == 0.
@@ -250,7 +250,7 @@ public class RightFoot : MonoBehaviour
                 if (other.tag == "Wood" && player.GetComponent<gg_anim>().prisel == 0 && player.GetComponent<gg_anim>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(2, 3)], 0.15f);
+                        source.PlayOneShot(audio[Random.Range(2, 4)], 0.15f);
                         mojno = false;
                         da = true;
                 }
@@ -258,14 +258,14 @@ public class RightFoot : MonoBehaviour
                 if (other.tag == "Grass" && vpeske == true && player.GetComponent<gg_anim>().prisel == 0 && player.GetComponent<gg_anim>().onWall == false && vvode == false && player.GetComponent<gg_anim>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(4, 5)], 0.15f);
+                        source.PlayOneShot(audio[Random.Range(4, 6)], 0.15f);
                         mojno = false;
                         da = true;
                 }
                 else if (other.tag == "Grass" && player.GetComponent<gg_anim>().prisel == 0 && vvode == false && player.GetComponent<gg_anim>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(0, 1)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(0, 2)], 0.4f);
                         mojno = false;
                         da = true;
                     }
@@ -273,7 +273,7 @@ public class RightFoot : MonoBehaviour
                 // A water step also shows wat and restarts its 0.5 s hide countdown.
                 if (other.tag == "Grass" && vvode == true && player.GetComponent<gg_anim>().onWall == false && player.GetComponent<gg_anim>().dvig == 1 && player.GetComponent<gg_anim>().vvode == false && mojno == true)
                 {
-                        source.PlayOneShot(audio[Random.Range(6, 7)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(6, 8)], 0.4f);
                         mojno = false;
                         da = true;
                     // mp feet never get wat assigned in Start, so the mp test must come first.
@@ -287,14 +287,14 @@ public class RightFoot : MonoBehaviour
                 else if (other.tag == "Grass" && player.GetComponent<gg_anim>().prisel == 0 && vvode == false && player.GetComponent<gg_anim>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(0, 1)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(0, 2)], 0.4f);
                         mojno = false;
                         da = true;
                     }
                     if (vsnegu == true && player.GetComponent<gg_anim>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(8, 9)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(8, 10)], 0.4f);
                         mojno = false;
                         da = true;
                     }
@@ -305,7 +305,7 @@ public class RightFoot : MonoBehaviour
                  if (other.tag == "Wood" && player.GetComponent<gg_anims>().prisel == 0 && player.GetComponent<gg_anims>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(2, 3)], 0.15f);
+                        source.PlayOneShot(audio[Random.Range(2, 4)], 0.15f);
                         mojno = false;
                         da = true;
                 }
@@ -313,21 +313,21 @@ public class RightFoot : MonoBehaviour
                 if (other.tag == "Grass" && vpeske == true && player.GetComponent<gg_anims>().prisel == 0 && player.GetComponent<gg_anims>().onWall == false && vvode == false && player.GetComponent<gg_anims>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(4, 5)], 0.15f);
+                        source.PlayOneShot(audio[Random.Range(4, 6)], 0.15f);
                         mojno = false;
                         da = true;
                 }
                 else if (other.tag == "Grass" && player.GetComponent<gg_anims>().prisel == 0 && vvode == false && player.GetComponent<gg_anims>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(0, 1)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(0, 2)], 0.4f);
                         mojno = false;
                         da = true;
                     }
 
                 if (other.tag == "Grass" && vvode == true && player.GetComponent<gg_anims>().onWall == false && player.GetComponent<gg_anims>().dvig == 1 && player.GetComponent<gg_anims>().vvode == false && mojno == true)
                 {
-                        source.PlayOneShot(audio[Random.Range(6, 7)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(6, 8)], 0.4f);
                         mojno = false;
                         da = true;
                     if (mp == false && !wat.activeInHierarchy)
@@ -340,14 +340,14 @@ public class RightFoot : MonoBehaviour
                 else if (other.tag == "Grass" && player.GetComponent<gg_anims>().prisel == 0 && vvode == false && player.GetComponent<gg_anims>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(0, 1)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(0, 2)], 0.4f);
                         mojno = false;
                         da = true;
                     }
                     if (vsnegu == true && player.GetComponent<gg_anims>().dvig == 1 && mojno == true)
                 {
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(8, 9)], 0.4f);
+                        source.PlayOneShot(audio[Random.Range(8, 10)], 0.4f);
                         mojno = false;
                         da = true;
                     }

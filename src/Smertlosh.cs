@@ -14,14 +14,12 @@ public class Smertlosh : MonoBehaviour {
 
 	void Update () {
 
-		// While fire is set, each Horse loses Time.fixedDeltaTime / 10 of HP every frame. With a
-		// fixed step of 0.02 that is 0.002 per frame, so the loss per second depends on frame
-		// rate.
+		// While fire is set, each Horse loses a tenth of HP per second, whatever the frame rate.
 		if (fire) {
 			for (int i = 0; i < obh.Length; i++) {
 				// Each obh entry must carry a Horse component, or GetComponent returns null and
 				// this line throws.
-				obh [i].GetComponent<Horse> ().HP -= Time.fixedDeltaTime / 10;
+				obh [i].GetComponent<Horse> ().HP -= Time.deltaTime / 10;
 			}
 		}
 	}

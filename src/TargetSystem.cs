@@ -75,9 +75,9 @@ public class TargetSystem : MonoBehaviour {
 
 	}
 	void CameraRotate(){
-		// The camera only follows the target while "Tik" is not held. This line always reads
-		// gg_anim, so Players needs gg_anim here.
-		if (currentTarget && !Players.GetComponent<gg_anim> ().onWall && Players.layer == 8 && CnControls.CnInputManager.GetButton ("Tik") == false) {
+		// The camera only follows the target while "Tik" is not held. onWall is read from gg_anims
+		// when Players carries it, else from gg_anim.
+		if (currentTarget && !(Players.GetComponent<gg_anims> () ? Players.GetComponent<gg_anims> ().onWall : Players.GetComponent<gg_anim> ().onWall) && Players.layer == 8 && CnControls.CnInputManager.GetButton ("Tik") == false) {
 			Vector3 targetPostition = new Vector3 (currentTarget.transform.position.x,
 				                          cam.position.y,
 				                          currentTarget.transform.position.z) - cam.position;
@@ -211,9 +211,9 @@ public class TargetSystem : MonoBehaviour {
 			PlayerRotate ();
 			CameraRotate ();
 			ds = false;
-			// This check is always false inside a gg_anims branch, so FreeLookCam rotation is
-			// never released on this path.
-			if (!Players.GetComponent<gg_anims> ()) {
+			// Holding "Tik" or dropping the lock releases FreeLookCam's rotation, as in the gg_anim
+			// branch.
+			if (Players.GetComponent<gg_anims> ()) {
 				if (CnControls.CnInputManager.GetButton ("Tik") || najat == 0) {
 					if (cam.gameObject.GetComponent<UnityStandardAssets.Cameras.FreeLookCam> ().rot == true) {
 						cam.GetComponent<UnityStandardAssets.Cameras.FreeLookCam> ().rot = false;

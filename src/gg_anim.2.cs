@@ -490,7 +490,7 @@ public partial class gg_anim : MonoBehaviour
                 Vector3 target = new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[0], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[1]);
                 if (Vector3.Distance(mytransform.position, target) > 0.2f)
                 {
-                    mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                    mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                     mytransform.position = Vector3.Slerp(mytransform.position, target, 3f * Time.deltaTime);
                 }
                 else
@@ -503,7 +503,7 @@ public partial class gg_anim : MonoBehaviour
                 Vector3 target = new Vector3(colMove.transform.position.x - 0.3f, colMove.transform.position.y - 1.54f, mytransform.position.z);
                 if (Vector3.Distance(mytransform.position, target) > 0.2f)
                 {
-                    mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                    mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                     mytransform.position = Vector3.Slerp(mytransform.position, target, 3f * Time.deltaTime);
                 }
                 else
@@ -516,7 +516,7 @@ public partial class gg_anim : MonoBehaviour
                 Vector3 target = new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[0], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[1]);
                 if (Vector3.Distance(mytransform.position, target) > 0.2f)
                 {
-                    mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                    mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                     mytransform.position = Vector3.Slerp(mytransform.position, target, 3f * Time.deltaTime);
                 }
                 else
@@ -529,7 +529,7 @@ public partial class gg_anim : MonoBehaviour
                 Vector3 target = new Vector3(colMove.transform.position.x - 0.3f, colMove.transform.position.y - 1.54f, mytransform.position.z);
                 if (Vector3.Distance(mytransform.position, target) > 0.2f)
                 {
-                    mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                    mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                     mytransform.position = Vector3.Slerp(mytransform.position, target, 3f * Time.deltaTime);
                 }
                 else
@@ -549,7 +549,7 @@ public partial class gg_anim : MonoBehaviour
                     Vector3 target = new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3]);
                     if (Vector3.Distance(mytransform.position, target) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, target, 5f * Time.deltaTime);
                         cc.enabled = false;
                     }
@@ -563,7 +563,7 @@ public partial class gg_anim : MonoBehaviour
                     Vector3 target = new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z);
                     if (Vector3.Distance(mytransform.position, target) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, target, 5f * Time.deltaTime);
                         cc.enabled = false;
                     }
@@ -577,7 +577,7 @@ public partial class gg_anim : MonoBehaviour
                     Vector3 target = new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3]);
                     if (Vector3.Distance(mytransform.position, target) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, target, 5f * Time.deltaTime);
                         cc.enabled = false;
                     }
@@ -590,7 +590,7 @@ public partial class gg_anim : MonoBehaviour
                 {
                     if (Vector3.Distance(mytransform.position, new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z)) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(colMove.transform.position.x - colMove.GetComponent<Poruch>().fl[3], colMove.transform.position.y - 1.9f, mytransform.position.z), 5f * Time.deltaTime);
                         cc.enabled = false;
                     }
@@ -607,7 +607,7 @@ public partial class gg_anim : MonoBehaviour
                     Vector3 target = new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3]);
                     if (Vector3.Distance(mytransform.position, target) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, target, 3f * Time.deltaTime);
                         cc.enabled = false;
                     }
@@ -622,7 +622,7 @@ public partial class gg_anim : MonoBehaviour
                     Vector3 target = new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z);
                     if (Vector3.Distance(mytransform.position, target) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, target, 3f * Time.deltaTime);
                         cc.enabled = false;
                     }
@@ -637,7 +637,7 @@ public partial class gg_anim : MonoBehaviour
                     Vector3 target = new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3]);
                     if (Vector3.Distance(mytransform.position, target) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, target, 3f * Time.deltaTime);
                         cc.enabled = false;
                     }
@@ -652,7 +652,7 @@ public partial class gg_anim : MonoBehaviour
                     Vector3 target = new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z);
                     if (Vector3.Distance(mytransform.position, target) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, target, 3f * Time.deltaTime);
                         cc.enabled = false;
                     }
@@ -1174,7 +1174,7 @@ public partial class gg_anim : MonoBehaviour
                     }
                     else if (poruchen[i].bounds.max.y < col.bounds.max.y)
                     {
-                        col = poruchen[0];
+                        col = poruchen[i];
                     }
                 }
                 if (col != null && !curentState.IsName("ng_Wall_Finishll_Finish"))
@@ -1779,40 +1779,39 @@ public partial class gg_anim : MonoBehaviour
                         {
                             animator.SetBool("Climb", false);
                             animator.SetTrigger("ClimbFinish");
-                            // The eight ranges nudge the body 0.2 forward over the ledge.
-                            // mytransform.rotation.y is a quaternion part in the range -1 to 1, so
-                            // only the first range can match.
-                            if (mytransform.rotation.y >= 0f && mytransform.rotation.y < 45f)
+                            // The eight ranges of the body's yaw in degrees nudge it 0.2 forward
+                            // over the ledge.
+                            if (mytransform.eulerAngles.y >= 0f && mytransform.eulerAngles.y < 45f)
                             {
                                 mytransform.position = new Vector3(mytransform.position.x, mytransform.position.y, mytransform.position.z + 0.2f);
                             }
-                            if (mytransform.rotation.y >= 45f && mytransform.rotation.y < 90f)
+                            if (mytransform.eulerAngles.y >= 45f && mytransform.eulerAngles.y < 90f)
                             {
                                 mytransform.position = new Vector3(mytransform.position.x + 0.2f, mytransform.position.y, mytransform.position.z + 0.2f);
                             }
-                            if (mytransform.rotation.y >= 90f && mytransform.rotation.y < 135f)
+                            if (mytransform.eulerAngles.y >= 90f && mytransform.eulerAngles.y < 135f)
                             {
                                 mytransform.position = new Vector3(mytransform.position.x + 0.2f, mytransform.position.y, mytransform.position.z);
                             }
-                            if (mytransform.rotation.y >= 135f && mytransform.rotation.y < 180f)
+                            if (mytransform.eulerAngles.y >= 135f && mytransform.eulerAngles.y < 180f)
                             {
-                                mytransform.position = new Vector3(mytransform.position.x - 0.2f, mytransform.position.y, mytransform.position.z - 0.2f);
+                                mytransform.position = new Vector3(mytransform.position.x + 0.2f, mytransform.position.y, mytransform.position.z - 0.2f);
                             }
-                            if (mytransform.rotation.y >= 180f && mytransform.rotation.y < 225f)
+                            if (mytransform.eulerAngles.y >= 180f && mytransform.eulerAngles.y < 225f)
                             {
                                 mytransform.position = new Vector3(mytransform.position.x, mytransform.position.y, mytransform.position.z - 0.2f);
                             }
-                            if (mytransform.rotation.y >= 225f && mytransform.rotation.y < 270f)
+                            if (mytransform.eulerAngles.y >= 225f && mytransform.eulerAngles.y < 270f)
                             {
                                 mytransform.position = new Vector3(mytransform.position.x - 0.2f, mytransform.position.y, mytransform.position.z - 0.2f);
                             }
-                            if (mytransform.rotation.y >= 270f && mytransform.rotation.y < 315f)
+                            if (mytransform.eulerAngles.y >= 270f && mytransform.eulerAngles.y < 315f)
                             {
                                 mytransform.position = new Vector3(mytransform.position.x - 0.2f, mytransform.position.y, mytransform.position.z);
                             }
-                            if (mytransform.rotation.y >= 315f && mytransform.rotation.y < 0f)
+                            if (mytransform.eulerAngles.y >= 315f && mytransform.eulerAngles.y < 360f)
                             {
-                                mytransform.position = new Vector3(mytransform.position.x + 0.2f, mytransform.position.y, mytransform.position.z + 0.2f);
+                                mytransform.position = new Vector3(mytransform.position.x - 0.2f, mytransform.position.y, mytransform.position.z + 0.2f);
                             }
                             if (!crouched)
                             {
@@ -2510,12 +2509,12 @@ public partial class gg_anim : MonoBehaviour
         // puts it out.
         if (vogne && cc.enabled)
         {
-            ogniv -= Time.fixedDeltaTime;
+            ogniv -= Time.deltaTime;
             if (ogniv <= 0)
             {
                 gorit = true;
-                ogon -= Time.fixedDeltaTime;
-                ogon2 -= Time.fixedDeltaTime;
+                ogon -= Time.deltaTime;
+                ogon2 -= Time.deltaTime;
                 Fire.SetActive(true);
                 if (ogon <= 0)
                 {
@@ -2531,9 +2530,9 @@ public partial class gg_anim : MonoBehaviour
         }
         if (!vogne && gorit1 && gorit)
         {
-            HP -= Time.fixedDeltaTime / 10f * Level;
-            ogon -= Time.fixedDeltaTime;
-            ogon2 -= Time.fixedDeltaTime;
+            HP -= Time.deltaTime / 10f * Level;
+            ogon -= Time.deltaTime;
+            ogon2 -= Time.deltaTime;
             if (ogon <= 0)
             {
                 ogon = 1f;
@@ -2544,7 +2543,7 @@ public partial class gg_anim : MonoBehaviour
                 ogon2 = 19f;
                 source.PlayOneShot(audio[3], 0.25f);
             }
-            ogniv1 -= Time.fixedDeltaTime;
+            ogniv1 -= Time.deltaTime;
             if (ogniv1 <= 0 || vvode)
             {
                 Fire.SetActive(false);
@@ -2570,7 +2569,7 @@ public partial class gg_anim : MonoBehaviour
         }
         if (gorit && vogne)
         {
-            HP -= Time.fixedDeltaTime / 10f * Level;
+            HP -= Time.deltaTime / 10f * Level;
         }
         // Picking up a sword lets every item in range be taken again and then empties the list.
         if (sword && CnInputManager.GetButtonDown("Podbor") && podborpredm)

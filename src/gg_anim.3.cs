@@ -471,9 +471,9 @@ public partial class gg_anim : MonoBehaviour
 
                         }
                         source.Stop();
-                        // Random.Range with int bounds excludes the upper bound, so this always
-                        // picks audio[6].
-                        source.PlayOneShot(audio[UnityEngine.Random.Range(6, 7)], 0.7f);
+                        // Random.Range with int bounds excludes the upper bound, so this picks
+                        // audio[6] or audio[7].
+                        source.PlayOneShot(audio[UnityEngine.Random.Range(6, 8)], 0.7f);
                         animator.SetTrigger("Otraj");
 
 
@@ -520,7 +520,7 @@ public partial class gg_anim : MonoBehaviour
 
                         }
                         source.Stop();
-                        source.PlayOneShot(audio[UnityEngine.Random.Range(6, 7)], 0.7f);
+                        source.PlayOneShot(audio[UnityEngine.Random.Range(6, 8)], 0.7f);
                         animator.SetTrigger("Otraj");
 
                     }
@@ -587,7 +587,7 @@ public partial class gg_anim : MonoBehaviour
 
                             }
                             source.Stop();
-                            source.PlayOneShot(audio[UnityEngine.Random.Range(6, 7)], 0.7f);
+                            source.PlayOneShot(audio[UnityEngine.Random.Range(6, 8)], 0.7f);
                             animator.SetTrigger("Otraj");
 
                         }
@@ -637,7 +637,7 @@ public partial class gg_anim : MonoBehaviour
 
                             }
                             source.Stop();
-                            source.PlayOneShot(audio[UnityEngine.Random.Range(6, 7)], 0.7f);
+                            source.PlayOneShot(audio[UnityEngine.Random.Range(6, 8)], 0.7f);
                             animator.SetTrigger("Otraj");
 
                         }
@@ -687,7 +687,7 @@ public partial class gg_anim : MonoBehaviour
 
                             }
                             source.Stop();
-                            source.PlayOneShot(audio[UnityEngine.Random.Range(6, 7)], 0.7f);
+                            source.PlayOneShot(audio[UnityEngine.Random.Range(6, 8)], 0.7f);
                             animator.SetTrigger("Otraj");
 
                         }

@@ -728,7 +728,7 @@ public class gg_anims : NetworkBehaviour
                 {
                     if (Vector3.Distance(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[0], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[1])) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[0], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[1]), 3f * Time.deltaTime);
                     }
                     else
@@ -741,7 +741,7 @@ public class gg_anims : NetworkBehaviour
                 {
                     if (Vector3.Distance(mytransform.position, new Vector3(colMove.transform.position.x - 0.3f, colMove.transform.position.y - 1.54f, mytransform.position.z)) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(colMove.transform.position.x - 0.3f, colMove.transform.position.y - 1.54f, mytransform.position.z), 3f * Time.deltaTime);
                     }
                     else
@@ -754,7 +754,7 @@ public class gg_anims : NetworkBehaviour
                 {
                     if (Vector3.Distance(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[0], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[1])) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[0], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[1]), 3f * Time.deltaTime);
                     }
                     else
@@ -767,7 +767,7 @@ public class gg_anims : NetworkBehaviour
                 {
                     if (Vector3.Distance(mytransform.position, new Vector3(colMove.transform.position.x - 0.3f, colMove.transform.position.y - 1.54f, mytransform.position.z)) > 0.2f)
                     {
-                        mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                        mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                         mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(colMove.transform.position.x - 0.3f, colMove.transform.position.y - 1.54f, mytransform.position.z), 3f * Time.deltaTime);
                     }
                     else
@@ -787,7 +787,7 @@ public class gg_anims : NetworkBehaviour
                     {
                         if (Vector3.Distance(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3])) > 0.2f)
                         {
-                            mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                            mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                             mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3]), 5f * Time.deltaTime);
                             cc.enabled = false;
                         }
@@ -801,7 +801,7 @@ public class gg_anims : NetworkBehaviour
                     {
                         if (Vector3.Distance(mytransform.position, new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z)) > 0.2f)
                         {
-                            mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                            mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                             mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z), 5f * Time.deltaTime);
                             cc.enabled = false;
                         }
@@ -815,7 +815,7 @@ public class gg_anims : NetworkBehaviour
                     {
                         if (Vector3.Distance(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3])) > 0.2f)
                         {
-                            mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                            mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                             mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3]), 5f * Time.deltaTime);
                             cc.enabled = false;
                         }
@@ -829,7 +829,7 @@ public class gg_anims : NetworkBehaviour
                     {
                         if (Vector3.Distance(mytransform.position, new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z)) > 0.2f)
                         {
-                            mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                            mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                             mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(colMove.transform.position.x - colMove.GetComponent<Poruch>().fl[3], colMove.transform.position.y - 1.9f, mytransform.position.z), 5f * Time.deltaTime);
                             cc.enabled = false;
                         }
@@ -848,7 +848,7 @@ public class gg_anims : NetworkBehaviour
                         {
                             if (Vector3.Distance(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3])) > 0.2f)
                             {
-                                mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                                mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                                 mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3]), 3f * Time.deltaTime);
                                 cc.enabled = false;
                             }
@@ -863,7 +863,7 @@ public class gg_anims : NetworkBehaviour
                         {
                             if (Vector3.Distance(mytransform.position, new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z)) > 0.2f)
                             {
-                                mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                                mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                                 mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z), 3f * Time.deltaTime);
                                 cc.enabled = false;
                             }
@@ -878,7 +878,7 @@ public class gg_anims : NetworkBehaviour
                         {
                             if (Vector3.Distance(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3])) > 0.2f)
                             {
-                                mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                                mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                                 mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(mytransform.position.x, colMove.transform.position.y - colMove.GetComponent<Poruch>().fl[2], colMove.transform.position.z - colMove.GetComponent<Poruch>().fl[3]), 3f * Time.deltaTime);
                                 cc.enabled = false;
                             }
@@ -893,7 +893,7 @@ public class gg_anims : NetworkBehaviour
                         {
                             if (Vector3.Distance(mytransform.position, new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z)) > 0.2f)
                             {
-                                mytransform.rotation = Quaternion.Euler(0f, col.transform.rotation.x, col.transform.rotation.z);
+                                mytransform.rotation = Quaternion.Euler(0f, col.transform.eulerAngles.y, 0f);
                                 mytransform.position = Vector3.Slerp(mytransform.position, new Vector3(colMove.transform.position.x - 0.32f, colMove.transform.position.y - 1.9f, mytransform.position.z), 3f * Time.deltaTime);
                                 cc.enabled = false;
                             }
@@ -1070,7 +1070,7 @@ public class gg_anims : NetworkBehaviour
                 }
             }
 
-            UIHP.fillAmount = HP;
+            UIHP.fillAmount = HP / Level;
             CmdHPS(HP);
             RpcHPS(HP);
             UIVINOS.fillAmount = Vinos;
@@ -1412,7 +1412,7 @@ public class gg_anims : NetworkBehaviour
                         {
                             if (poruchen[i].bounds.max.y < col.bounds.max.y)
                             {
-                                col = poruchen[0];
+                                col = poruchen[i];
                             }
                         }
                     }
@@ -1852,44 +1852,44 @@ public class gg_anims : NetworkBehaviour
                                 {
                                     Anim("Climb", false, true, false, false, 0);
                                     Anim("ClimbFinish", true, false, false, false, 0);
-                                    if (mytransform.rotation.y >= 0 && mytransform.rotation.y < 45)
+                                    if (mytransform.eulerAngles.y >= 0 && mytransform.eulerAngles.y < 45)
                                     {
                                         mytransform.position = new Vector3(mytransform.position.x, mytransform.position.y, mytransform.position.z + 0.2f);
                                     }
 
-                                    if (mytransform.rotation.y >= 45 && mytransform.rotation.y < 90)
+                                    if (mytransform.eulerAngles.y >= 45 && mytransform.eulerAngles.y < 90)
                                     {
                                         mytransform.position = new Vector3(mytransform.position.x + 0.2f, mytransform.position.y, mytransform.position.z + 0.2f);
                                     }
 
-                                    if (mytransform.rotation.y >= 90 && mytransform.rotation.y < 135)
+                                    if (mytransform.eulerAngles.y >= 90 && mytransform.eulerAngles.y < 135)
                                     {
                                         mytransform.position = new Vector3(mytransform.position.x + 0.2f, mytransform.position.y, mytransform.position.z);
                                     }
 
-                                    if (mytransform.rotation.y >= 135 && mytransform.rotation.y < 180)
+                                    if (mytransform.eulerAngles.y >= 135 && mytransform.eulerAngles.y < 180)
                                     {
-                                        mytransform.position = new Vector3(mytransform.position.x - 0.2f, mytransform.position.y, mytransform.position.z - 0.2f);
+                                        mytransform.position = new Vector3(mytransform.position.x + 0.2f, mytransform.position.y, mytransform.position.z - 0.2f);
                                     }
 
-                                    if (mytransform.rotation.y >= 180 && mytransform.rotation.y < 225)
+                                    if (mytransform.eulerAngles.y >= 180 && mytransform.eulerAngles.y < 225)
                                     {
                                         mytransform.position = new Vector3(mytransform.position.x, mytransform.position.y, mytransform.position.z - 0.2f);
                                     }
 
-                                    if (mytransform.rotation.y >= 225 && mytransform.rotation.y < 270)
+                                    if (mytransform.eulerAngles.y >= 225 && mytransform.eulerAngles.y < 270)
                                     {
                                         mytransform.position = new Vector3(mytransform.position.x - 0.2f, mytransform.position.y, mytransform.position.z - 0.2f);
                                     }
 
-                                    if (mytransform.rotation.y >= 270 && mytransform.rotation.y < 315)
+                                    if (mytransform.eulerAngles.y >= 270 && mytransform.eulerAngles.y < 315)
                                     {
                                         mytransform.position = new Vector3(mytransform.position.x - 0.2f, mytransform.position.y, mytransform.position.z);
                                     }
 
-                                    if (mytransform.rotation.y >= 315 && mytransform.rotation.y < 0)
+                                    if (mytransform.eulerAngles.y >= 315 && mytransform.eulerAngles.y < 360)
                                     {
-                                        mytransform.position = new Vector3(mytransform.position.x + 0.2f, mytransform.position.y, mytransform.position.z + 0.2f);
+                                        mytransform.position = new Vector3(mytransform.position.x - 0.2f, mytransform.position.y, mytransform.position.z + 0.2f);
                                     }
 
                                     prisel = 0;
@@ -2563,13 +2563,13 @@ public class gg_anims : NetworkBehaviour
 
             if (vogne && cc.enabled)
             {
-                ogniv -= Time.fixedDeltaTime;
+                ogniv -= Time.deltaTime;
                 if (ogniv <= 0)
                 {
                     gorit = true;
 
-                    ogon -= Time.fixedDeltaTime;
-                    ogon2 -= Time.fixedDeltaTime;
+                    ogon -= Time.deltaTime;
+                    ogon2 -= Time.deltaTime;
 
                     Fire.SetActive(true);
 
@@ -2588,10 +2588,10 @@ public class gg_anims : NetworkBehaviour
 
             if (!vogne && gorit1 && gorit)
             {
-                HP -= Time.fixedDeltaTime / 10 * Level;
+                HP -= Time.deltaTime / 10 * Level;
 
-                ogon -= Time.fixedDeltaTime;
-                ogon2 -= Time.fixedDeltaTime;
+                ogon -= Time.deltaTime;
+                ogon2 -= Time.deltaTime;
 
                 if (ogon <= 0)
                 {
@@ -2604,7 +2604,7 @@ public class gg_anims : NetworkBehaviour
                     source.PlayOneShot(audio[3], 0.25f);
                 }
 
-                ogniv1 -= Time.fixedDeltaTime;
+                ogniv1 -= Time.deltaTime;
                 if (ogniv1 <= 0 || vvode)
                 {
                     Fire.SetActive(false);
@@ -2633,7 +2633,7 @@ public class gg_anims : NetworkBehaviour
 
             if (gorit && vogne)
             {
-                HP -= Time.fixedDeltaTime / 10 * Level;
+                HP -= Time.deltaTime / 10 * Level;
             }
 
             //ПОДОБРАТЬ МЕЧ
@@ -3396,7 +3396,7 @@ public class gg_anims : NetworkBehaviour
                         }
 
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(6, 7)], 0.7f);
+                        source.PlayOneShot(audio[Random.Range(6, 8)], 0.7f);
 
                         Anim("Otraj", true, false, false, false, 0);
                     }
@@ -3426,7 +3426,7 @@ public class gg_anims : NetworkBehaviour
                         }
 
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(6, 7)], 0.7f);
+                        source.PlayOneShot(audio[Random.Range(6, 8)], 0.7f);
 
                         Anim("Otraj", true, false, false, false, 0);
                     }
@@ -3476,7 +3476,7 @@ public class gg_anims : NetworkBehaviour
                         }
 
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(6, 7)], 0.7f);
+                        source.PlayOneShot(audio[Random.Range(6, 8)], 0.7f);
 
                         Anim("Otraj", true, false, false, false, 0);
                     }
@@ -3505,7 +3505,7 @@ public class gg_anims : NetworkBehaviour
                         }
 
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(6, 7)], 0.7f);
+                        source.PlayOneShot(audio[Random.Range(6, 8)], 0.7f);
 
                         Anim("Otraj", true, false, false, false, 0);
                     }
@@ -3535,7 +3535,7 @@ public class gg_anims : NetworkBehaviour
                         }
 
                         source.Stop();
-                        source.PlayOneShot(audio[Random.Range(6, 7)], 0.7f);
+                        source.PlayOneShot(audio[Random.Range(6, 8)], 0.7f);
 
                         Anim("Otraj", true, false, false, false, 0);
                     }

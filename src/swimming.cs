@@ -70,13 +70,14 @@ public class swimming : MonoBehaviour {
 
     void Update () {
 
-        // Only the last entry of Vodi decides rab, since each pass overwrites it; with an empty
-        // list rab keeps its previous value.
+        // rab is off while any entry of Vodi has the player in its water; with an empty list rab
+        // keeps its previous value.
         for (int i = 0; i < Vodi.Count; i++)
         {
             if (Vodi[i].GetComponent<swimming>().vvode)
             {
                 rab = false;
+                break;
             }
             else
             {
@@ -245,13 +246,14 @@ public class swimming : MonoBehaviour {
 
             Vozd.fillAmount = air;
 
-            // Both refill blocks can run in one frame, so air may gain 0.1 at once. airs is never
-            // reset, so after the first 0.5 s refill happens every frame.
+            // Each refill of 0.05 sets airs to 0.5 s again; both blocks count it down, so at the
+            // surface a refill comes about every 0.25 s.
             if (!gol && vod && !CnControls.CnInputManager.GetButton("Crouch") && vvode)
             {
                 airs -= Time.deltaTime;
                 if (airs <= 0)
                 {
+                    airs = 0.5f;
                     air += 0.05f;
                     if (air < 1)
                     {
@@ -264,6 +266,7 @@ public class swimming : MonoBehaviour {
                 airs -= Time.deltaTime;
                 if (airs <= 0)
                 {
+                    airs = 0.5f;
                     air += 0.05f;
                     if (air < 1)
                     {

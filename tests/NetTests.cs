@@ -91,6 +91,19 @@ namespace Tests
         }
 
         [Fact]
+        public void TheHpBarShowsHpAgainstTheLevelsMaximum()
+        {
+            var gg = Host("7777");
+            gg.Exp = 150;
+            EngineHost.Frames(2);
+            Assert.Equal(2, gg.Level);
+            gg.transform.position += new Vector3(0, 12, 0);
+            EngineHost.Seconds(2);
+            Assert.InRange(gg.HP, 0.1f, 1.9f);
+            Assert.Equal(gg.HP / 2, gg.UIHP.fillAmount, 3);
+        }
+
+        [Fact]
         public void ANonNumericPortStartsNothing()
         {
             Assert.Null(Host("77a"));
