@@ -1417,9 +1417,10 @@ public class II_BANDIT: MonoBehaviour {
             }
             if (nav.enabled)
             {
-                // The path is recomputed only when the target has moved since the last tick, so a
-                // still target does not re-path.
-                if (target != null && last != target.transform.position)
+                // The path is recomputed only when the target has moved since the last tick, or
+                // when the agent has no path (turning it off clears the path), so a still target
+                // does not re-path.
+                if (target != null && (last != target.transform.position || !nav.hasPath))
                 {
                     nav.SetDestination(target.transform.position);
                     last = target.transform.position;

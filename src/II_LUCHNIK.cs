@@ -880,7 +880,7 @@ public class II_LUCHNIK : MonoBehaviour
 					    chest.rotation = chest.rotation *Quaternion.Euler(offset);
                     }
 				} else 
-				if(zan2){
+				if(zan2 && knight != null){
 					Vector3 direction = knight.transform.position - transform.position;
                     direction.y = 0;
 					if (direction.magnitude < 0.1){
@@ -951,9 +951,10 @@ public class II_LUCHNIK : MonoBehaviour
                 knights = cub3.knights;
             }
             if(nav.enabled){
-                // SetDestination is only called when the target has moved since the last call,
-                // which avoids repathing every tick for a target that stands still.
-                if(target!=null && last != target.transform.position)
+                // SetDestination is only called when the target has moved since the last call, or
+                // when the agent has no path (turning it off clears the path), which avoids
+                // repathing every tick for a target that stands still.
+                if(target!=null && (last != target.transform.position || !nav.hasPath))
                 {
                     nav.SetDestination(target.transform.position);
                     last = target.transform.position;

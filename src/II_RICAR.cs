@@ -532,7 +532,7 @@ public class II_RICAR : MonoBehaviour
 							bejit = true;
 						}
 						if ((vragi == 1 && bandit != null && !bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_BANDIT>().mertv == 0) ||
-							(vragi == 1 && bandit != null && bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_LUCHNIK>().mertv != 0))
+							(vragi == 1 && bandit != null && bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_LUCHNIK>().mertv == 0))
 						{
 							nav.enabled = true;
 							speed = 0.4f;
@@ -575,7 +575,7 @@ public class II_RICAR : MonoBehaviour
                             Instantiate(poter, player.transform.position, player.transform.rotation);
 						}
 						if ((vragi == 1 && bandit != null && !bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_BANDIT>().mertv == 0) ||
-							(vragi == 1 && bandit != null && bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_LUCHNIK>().mertv != 0))
+							(vragi == 1 && bandit != null && bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_LUCHNIK>().mertv == 0))
 						{
 							nav.enabled = true;
 							speed = 0.4f;
@@ -786,8 +786,8 @@ public class II_RICAR : MonoBehaviour
 			// bandit stands now.
 			if ((cub3.gons == 0 && !vvod && cube3.activeInHierarchy && bandit != null && !bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_BANDIT>().mertv == 0) ||
 				(cub6.gons == 0 && !vvod && cube6.activeInHierarchy && bandit != null && !bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_BANDIT>().mertv == 0) ||
-				(cub6.gons == 0 && !vvod && cube6.activeInHierarchy && bandit != null && bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_LUCHNIK>().mertv != 0) || 
-				(cub3.gons == 0 && !vvod && cube3.activeInHierarchy && bandit != null && bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_LUCHNIK>().mertv != 0))
+				(cub6.gons == 0 && !vvod && cube6.activeInHierarchy && bandit != null && bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_LUCHNIK>().mertv == 0) || 
+				(cub3.gons == 0 && !vvod && cube3.activeInHierarchy && bandit != null && bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_LUCHNIK>().mertv == 0))
 			{
 				if (uje == 0 && Vector3.Distance(pat[puti].transform.position, transform.position) < 100 && zan2)
 				{

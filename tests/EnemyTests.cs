@@ -186,6 +186,63 @@ namespace Tests
         }
 
         [Fact]
+        public void ArcherRunsToWhereItLostTheCrouchingPlayer()
+        {
+            var gg = Begin();
+            var archer = Get<II_LUCHNIK>("Archer");
+            // Off its post (there it stands guard), walking back to it.
+            archer.GetComponent<NavMeshAgent>().Warp(archer.transform.position - archer.transform.forward * 3);
+            Vector3 spot = archer.transform.position + archer.transform.forward * 12;
+            gg.transform.position = spot;
+            Assert.True(EngineHost.Until(() => archer.vragi == 0, 50));
+            EngineHost.Seconds(0.5f);
+            // Crouched at 12, the player is past the crouch eye: the archer runs to search where it stands.
+            Input.Tap("Crouch");
+            Assert.True(EngineHost.Until(() => archer.bejit, 10));
+            Assert.True(EngineHost.Until(() => Vector3.Distance(archer.transform.position, spot) < 11, 200));
+        }
+
+        [Fact]
+        public void KnightStrikesAnArcherThatHasNotSeenIt()
+        {
+            var gg = EnterGame();
+            EngineHost.Seconds(0.5f);
+            var knight = Get<II_RICAR>("Knight");
+            var archer = Get<II_LUCHNIK>("Archer");
+            Vector3 post = knight.transform.position + knight.transform.forward * 6;
+            archer.pat[0].transform.position = post;
+            archer.GetComponent<NavMeshAgent>().Warp(post);
+            archer.transform.rotation = Quaternion.LookRotation(knight.transform.forward);
+            // The player stands beside it, 10 away, out of both sights.
+            gg.transform.position = post + archer.transform.right * 10;
+            Assert.True(EngineHost.Until(() => archer.HP < 1, 300));
+            Assert.True(archer.zan2);
+            Assert.Null(archer.knight);
+            EngineHost.Frames(10);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void KnightSearchesWhereALivingArcherSlippedOutOfItsSight()
+        {
+            EnterGame();
+            EngineHost.Seconds(0.5f);
+            var knight = Get<II_RICAR>("Knight");
+            var archer = Get<II_LUCHNIK>("Archer");
+            Vector3 start = knight.transform.position, post = start + knight.transform.forward * 12;
+            archer.pat[0].transform.position = post;
+            archer.GetComponent<NavMeshAgent>().Warp(post);
+            archer.transform.rotation = Quaternion.LookRotation(-knight.transform.forward);
+            Assert.True(EngineHost.Until(() => knight.vragi == 1 && Vector3.Distance(knight.transform.position, start) > 2, 200));
+            Assert.False(knight.bejit);
+
+            Vector3 aside = post + knight.transform.right * 12;
+            archer.pat[0].transform.position = aside;
+            archer.GetComponent<NavMeshAgent>().Warp(aside);
+            Assert.True(EngineHost.Until(() => knight.bejit, 20));
+        }
+
+        [Fact]
         public void ArcherShootsAKnightAndTheArrowSticksInIt()
         {
             EnterGame();
