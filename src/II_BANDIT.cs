@@ -248,8 +248,9 @@ public class II_BANDIT: MonoBehaviour {
 				if(ostalniye[i].gameObject.GetComponent<Bandos>().Luchnik == false)
 				{
 						// The && binds tighter than ||. So help is dropped when this bandit is
-						// helping and the ally has gone idle, or whenever this ally is dead.
-						if (pomoh && ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi == -1 || ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv == 1)
+						// helping and the ally it runs to has gone idle, or whenever this ally is
+						// dead.
+						if (pomoh && ostalniye[i] == target && ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi == -1 || ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv == 1)
 						{
 							pomoh = false;
 						}
@@ -277,7 +278,7 @@ public class II_BANDIT: MonoBehaviour {
 				}
 				if(ostalniye[i].gameObject.GetComponent<Bandos>().Luchnik == true)
 				{
-						if (pomoh && ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi == -1 || ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv == 1)
+						if (pomoh && ostalniye[i] == target && ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi == -1 || ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv == 1)
 						{
 							pomoh = false;
 						}
@@ -546,7 +547,7 @@ public class II_BANDIT: MonoBehaviour {
 						pomoh = false;
                 }
 				// Standing bandits, and bandits holding a single-waypoint post, also drop a search
-				// marker. After that the agent is disabled.
+				// marker and run to it. With no marker the agent is disabled.
 				if(patr == false || vto == true)
 				{
                         if (!animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"))
@@ -564,6 +565,7 @@ public class II_BANDIT: MonoBehaviour {
                             }
                             poter.GetComponent<Presledov>().vrag = gameObject;
                             Instantiate(poter, player.transform.position, player.transform.rotation);
+                            bejit = true;
 						}
 					if(vragi == 1 && knight.GetComponent<II_RICAR>().mertv1 == 0)
 					{										
@@ -577,8 +579,9 @@ public class II_BANDIT: MonoBehaviour {
                             }
 							poter.GetComponent<Presledov>().vrag = gameObject;
 							Instantiate(poter, knight.transform.position, knight.transform.rotation);
+							bejit = true;
 					}
-						if (nav.enabled == true)
+						if (nav.enabled == true && bejit == false)
 						{
 							speed = 0;
 							nav.enabled = false;
@@ -643,8 +646,8 @@ public class II_BANDIT: MonoBehaviour {
                         animator.SetTrigger("Run");
                     }
                     poter.SetActive(true);
-                    Instantiate(poter, player.transform.position, player.transform.rotation);
                     poter.GetComponent<Presledov>().vrag = gameObject;
+                    Instantiate(poter, player.transform.position, player.transform.rotation);
                     bejit = true;
                     vragi = -1;
                 }
@@ -1403,15 +1406,17 @@ public class II_BANDIT: MonoBehaviour {
                 for (int i = 0; i < timesofday.Length; i++)
                 {
                     // (t − h) × sign(t − h) is |t − h|. With t = 12 and h = 11.6 it gives 0.4,
-                    // which counts as within half an hour.
+                    // which counts as within half an hour. An hour with a point starts its
+                    // action; one without a point ends the action and the patrol goes on.
                     if ((timesofday[i] - h) * Mathf.Sign(timesofday[i] - h) <= 0.5f && points[i] != null)
                     {
-                        if ((timesofday[i] - h) * Mathf.Sign(timesofday[i] - h) <= 0.5f && points[i] == null)
-                        {
-                            actioned = false;
-                            activeaction = -1;
-                            patr = true;
-                        }
+                        Action(actions[i]);
+                    }
+                    if ((timesofday[i] - h) * Mathf.Sign(timesofday[i] - h) <= 0.5f && points[i] == null)
+                    {
+                        actioned = false;
+                        activeaction = -1;
+                        patr = true;
                     }
                 }
             }

@@ -181,7 +181,7 @@ public class II_LUCHNIK : MonoBehaviour
                         if(!ostalniye[i].gameObject.GetComponent<Bandos>().Luchnik){                     
                             // && binds tighter than ||, so an ally whose mertv is 1 clears pomoh
                             // even when pomoh is already false.
-                            if(pomoh && ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi==-1 || ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv==1){
+                            if(pomoh && ostalniye[i] == target && ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi==-1 || ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv==1){
                                 pomoh = false;
                             }
                             if(ostalniye[i].gameObject.GetComponent<II_BANDIT>().vragi!=-1 && ostalniye[i].gameObject.GetComponent<II_BANDIT>().mertv==0){                                
@@ -199,7 +199,7 @@ public class II_LUCHNIK : MonoBehaviour
                             }   
                         }
                         if(ostalniye[i].gameObject.GetComponent<Bandos>().Luchnik){                     
-                            if(pomoh && ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi==-1 || ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv==1){
+                            if(pomoh && ostalniye[i] == target && ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi==-1 || ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv==1){
                                 pomoh = false;
                             }
                             if(ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().vragi!=-1 && ostalniye[i].gameObject.GetComponent<II_LUCHNIK>().mertv==0){                                
@@ -384,6 +384,7 @@ public class II_LUCHNIK : MonoBehaviour
 							poter.SetActive(true);
 							poter.GetComponent<Presledov>().vrag = gameObject;
 							Instantiate(poter, player.transform.position,player.transform.rotation);
+							bejit = true;
                         } 
 							if(vragi == 1 && knight.GetComponent<II_RICAR>().mertv1 == 0 && !ide){
 							nav.enabled = true;
@@ -396,11 +397,13 @@ public class II_LUCHNIK : MonoBehaviour
 							poter.SetActive(true);
 							poter.GetComponent<Presledov>().vrag = gameObject;
 							Instantiate(poter, knight.transform.position,knight.transform.rotation);
+							bejit = true;
 						}	
-                        // For a non-patrolling guard, stopping here means a chase marker started
-                        // just above is not followed until something re-enables nav.
-                        speed = 0f;
-                        nav.enabled = false;
+                        // A guard stops here unless it runs to a chase marker started just above.
+                        if(!bejit){
+                            speed = 0f;
+                            nav.enabled = false;
+                        }
                         uje = 1;
                         ujes = 1;
                         zan = false;

@@ -291,7 +291,7 @@ public class II_RICAR : MonoBehaviour
 			{
 				for (int i = 0; i < ostalniye.Count; i++)
 				{
-					if (pomoh)
+					if (pomoh && ostalniye[i] == target)
 					{
 						if (ostalniye[i].gameObject.GetComponent<II_RICAR>().vragi == -1 || ostalniye[i].gameObject.GetComponent<II_RICAR>().mertv1 == 1)
 						{
@@ -525,10 +525,10 @@ public class II_RICAR : MonoBehaviour
 							target = poter;
 							if (!animator.GetCurrentAnimatorStateInfo(0).IsName("Run")) animator.SetTrigger("Run");
 							poter.SetActive(true);
-							// The copy is placed at the foe, but vrag is assigned on the poter
-							// prefab reference, not on the spawned copy.
-							Instantiate(poter, player.transform.position, player.transform.rotation);
+							// vrag is assigned on the poter prefab before the copy is made at the
+							// foe, so the copy carries this knight.
 							poter.GetComponent<PresledovRic>().vrag = gameObject;
+							Instantiate(poter, player.transform.position, player.transform.rotation);
 							bejit = true;
 						}
 						if ((vragi == 1 && bandit != null && !bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_BANDIT>().mertv == 0) ||
@@ -539,8 +539,8 @@ public class II_RICAR : MonoBehaviour
 							target = poter;
 							if (!animator.GetCurrentAnimatorStateInfo(0).IsName("Run")) animator.SetTrigger("Run");
 							poter.SetActive(true);
-							Instantiate(poter, bandit.transform.position, bandit.transform.rotation);
 							poter.GetComponent<PresledovRic>().vrag = gameObject;
+							Instantiate(poter, bandit.transform.position, bandit.transform.rotation);
 							bejit = true;
 						}
 						zan = false;
@@ -569,10 +569,11 @@ public class II_RICAR : MonoBehaviour
 							target = poter;
 							if (!animator.GetCurrentAnimatorStateInfo(0).IsName("Run")) animator.SetTrigger("Run");
 							poter.SetActive(true);
-                            // Here vrag is set before the copy is made, unlike the patrol branch
+                            // Here vrag is set before the copy is made, as in the patrol branch
                             // above.
                             poter.GetComponent<PresledovRic>().vrag = gameObject;
                             Instantiate(poter, player.transform.position, player.transform.rotation);
+							bejit = true;
 						}
 						if ((vragi == 1 && bandit != null && !bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_BANDIT>().mertv == 0) ||
 							(vragi == 1 && bandit != null && bandit.GetComponent<Bandos>().Luchnik && bandit.GetComponent<II_LUCHNIK>().mertv == 0))
@@ -584,10 +585,15 @@ public class II_RICAR : MonoBehaviour
 							poter.SetActive(true);
                             poter.GetComponent<PresledovRic>().vrag = gameObject;
                             Instantiate(poter, bandit.transform.position, bandit.transform.rotation);
+							bejit = true;
 						}						
 						pomoh = false;
-						speed = 0;
-						nav.enabled = false;
+						// A search started above runs on; else the knight stands.
+						if (!bejit)
+						{
+							speed = 0;
+							nav.enabled = false;
+						}
 						uje = 1;
 						ujes = 1;
 						zan = false;
