@@ -185,13 +185,15 @@ namespace Tests
             Assert.Equal(0.9f, gg.HP, 3);
         }
 
-        [Fact]
-        public void ArcherRunsToWhereItLostTheCrouchingPlayer()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ArcherRunsToWhereItLostTheCrouchingPlayer(bool offPost)
         {
             var gg = Begin();
             var archer = Get<II_LUCHNIK>("Archer");
-            // Off its post (there it stands guard), walking back to it.
-            archer.GetComponent<NavMeshAgent>().Warp(archer.transform.position - archer.transform.forward * 3);
+            // On its post it stands guard; off it, it walks back to it.
+            if (offPost) archer.GetComponent<NavMeshAgent>().Warp(archer.transform.position - archer.transform.forward * 3);
             Vector3 spot = archer.transform.position + archer.transform.forward * 12;
             gg.transform.position = spot;
             Assert.True(EngineHost.Until(() => archer.vragi == 0, 50));
