@@ -311,6 +311,14 @@ namespace Tests
             Assert.Empty(eyes.kn);
         }
 
+        /// <summary>The bandit walks into the knight's eyes, then the archer behind it.</summary>
+        static void BanditThenArcherBeforeTheKnight(II_RICAR knight, II_BANDIT bandit, II_LUCHNIK archer)
+        {
+            bandit.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 6);
+            EngineHost.Frames(2);
+            archer.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 10);
+        }
+
         /// <summary>The bandit enters the knight's eyes, then the archer; the eyes follow the one still in sight.</summary>
         [Fact]
         public void KnightEyesTurnToTheArcherWhenTheFirstBanditLeaves()
@@ -319,9 +327,7 @@ namespace Tests
             var knight = Get<II_RICAR>("Knight");
             var bandit = Get<II_BANDIT>("Bandit");
             var archer = Get<II_LUCHNIK>("Archer");
-            bandit.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 6);
-            EngineHost.Frames(2);
-            archer.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 10);
+            BanditThenArcherBeforeTheKnight(knight, bandit, archer);
             EngineHost.Frames(2);
             bandit.GetComponent<NavMeshAgent>().Warp(bandit.pat[0].transform.position);
             EngineHost.Frames(2);
@@ -336,9 +342,7 @@ namespace Tests
             var knight = Get<II_RICAR>("Knight");
             var bandit = Get<II_BANDIT>("Bandit");
             var archer = Get<II_LUCHNIK>("Archer");
-            bandit.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 6);
-            EngineHost.Frames(2);
-            archer.GetComponent<NavMeshAgent>().Warp(knight.transform.position + knight.transform.forward * 10);
+            BanditThenArcherBeforeTheKnight(knight, bandit, archer);
             Assert.True(EngineHost.Until(() => knight.vragi == 1, 50));
             archer.HP = 0.01f;
             Udar(gg, archer.gameObject, 0.9f);
